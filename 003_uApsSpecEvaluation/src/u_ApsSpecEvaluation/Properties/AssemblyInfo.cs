@@ -1,0 +1,8 @@
+using System.Reflection;
+
+// Company, product and version name the folder of the ini file (Application.UserAppDataPath).
+[assembly: AssemblyCompany("SpecEvaluation")]
+[assembly: AssemblyProduct("u_ApsSpecEvaluation")]
+[assembly: AssemblyVersion("1.0.0.0")]
+// The Version dialog shows this file version.
+[assembly: AssemblyFileVersion("1.0.0.0")]

@@ -11,7 +11,6 @@ namespace MICRO_USB2_CLR_DLL
     internal class CamDevice
     {
         private const long NOERROR = 0;
-        private const long ERR_NOT_CAPTURING = 4;
         private const long ERR_CAPTURE_ABORT = 41;
         private const uint MICRO_USB2_GET_MODULE_INFORMATION = 1;
         /// <summary>
@@ -213,10 +212,14 @@ namespace MICRO_USB2_CLR_DLL
             }
         }
 
+        /// <summary>
+        /// バッファ解放: the capture ends with its buffer (after its frame is read, or at a stop)
+        /// </summary>
         public void ReleaseBuffer()
         {
             lock (m_syncObject)
             {
+                m_bCaptureFlag = false;
                 m_ausImage = null;
                 m_ausHeader = null;
                 m_aulTime = null;
@@ -362,14 +365,10 @@ namespace MICRO_USB2_CLR_DLL
         }
 
         /// <summary>
-        /// キャプチャー停止: clears the capture flag
+        /// キャプチャー停止: clears the capture flag; nothing to do once the capture has ended
         /// </summary>
         public long CaptureStop()
         {
-            if (m_bCaptureFlag == false)
-            {
-                return ERR_NOT_CAPTURING;
-            }
             AbortCapture();
             SetCaptureFlag(false);
             return NOERROR;

@@ -242,9 +242,8 @@ namespace Spectrometer.Tests
                 Assert.Equal(0L, d.WaitFrame());
                 Assert.Equal(0L, d.Usb.MICRO_USB2_getImageData(d.Id, ref data, ref time));
                 Assert.Equal(6L, d.Usb.MICRO_USB2_getImageData(d.Id, ref data, ref time));  // buffer released
+                Assert.Equal(4L, d.Status());                                              // the read ended the capture
                 Assert.Equal(0L, d.Usb.MICRO_USB2_captureStop(d.Id));
-                Assert.Equal(4L, d.Status());
-                Assert.Equal(4L, d.Usb.MICRO_USB2_captureStop(d.Id));
 
                 // stopped during the exposure, then captured again
                 Assert.Equal(0L, d.Usb.MICRO_USB2_captureStart(d.Id));

@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using u_ApsSpecEvaluation;
+using Xunit;
+
+namespace Spectrometer.Tests
+{
+    /// <summary>
+    /// The evaluation program started as MainForm does, behind the library's authorization check:
+    /// the DataManager is filled as MainForm.InitializeDataManager fills it when every device read
+    /// is answered (the exposure cycle, refused without the authorization string, keeps its
+    /// default). Dispose closes the device and the library.
+    /// </summary>
+    public sealed class ProgramFixture : IDisposable
+    {
+        public readonly MainForm Main;
+        public readonly ChildForm Child;
+        public readonly CommUSB Comm;
+        public readonly DataManager Data;
+        /// <summary>Errors that reached the program's unhandled-error handler.</summary>
+        public readonly List<Exception> Errors = new List<Exception>();
+
+        public ProgramFixture()
+        {
+            Application.ThreadException += OnThreadException;
+            // The program's start: MainForm_Load opens the device and the graph window, and stops
+            // at the refused exposure-cycle read with the DataManager unfilled.
+            Main = new MainForm();
+            Main.Show();
+            Child = GetField<ChildForm>(Main, "m_ChildForm");
+            Comm = GetField<CommUSB>(Main, "m_pCommUSB");
+            Data = Child.GetDataManager();
+            Assert.Null(Data.GetEEPROMData());
+
+            // From here on as if every read had been answered.
+            Fill(Data, Comm);
+            typeof(ChildForm).GetMethod("SpecEvaluationView_Load", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Child, new object[] { Child, EventArgs.Empty });
+            Main.ChangeEnableMenu(1);
+            Application.DoEvents();
+            Errors.Clear();
+        }
+
+        /// <summary>
+        /// MainForm.InitializeDataManager's reads and settings, with the device's calibration
+        /// coefficients kept (CalibCoeffStartDlg's default).
+        /// </summary>
+        public static void Fill(DataManager pDataManager, CommUSB pCommUSB)
+        {
+            EEPROMData pEepromData = new EEPROMData();
+            ParameterData pParameterData = new ParameterData();
+            GraphSetting pGraphSetting = new GraphSetting();
+
+            Assert.Equal(0, pCommUSB.GetModuleInformation(ref pEepromData.m_stModuleInfo));
+            Assert.Equal(0, pCommUSB.GetSpectroInformation(ref pEepromData.m_stSpecInfo));
+            Assert.Equal(0, pCommUSB.GetModuleProperty(ref pEepromData.m_stModuleProperty));
+            pEepromData.m_usPixelSize = (ushort)pEepromData.m_stModuleProperty.pixel;
+            Assert.Equal(0, pCommUSB.GetExposureProperty(ref pEepromData.m_stExpProperty));
+            Assert.Equal(0, pCommUSB.GetCalibrationCoefficient(0, pEepromData.m_arydblCalibValue));
+            Assert.Equal(0, pCommUSB.GetExposureTime(ref pParameterData.m_dblExposureTime));
+            Assert.Equal(0, pCommUSB.GetCaptureMode(ref pParameterData.m_lCaputureMode));
+            Assert.Equal(0, pCommUSB.GetTriggerPolarity(ref pParameterData.m_lTriggerPolarity));
+            Assert.Equal(0, pCommUSB.GetTriggerOutput(ref pParameterData.m_lTriggerOutput));
+
+            double[] pAryDbl = (double[])pEepromData.m_arydblCalibValue.Clone();
+            pGraphSetting.m_bWaveLengthGraph = true;
+            pGraphSetting.m_strXAxisTitle = u_ApsSpecEvaluation.Properties.Resources.STR_WAVELENGTH;
+            pGraphSetting.m_strGraphTitle = u_ApsSpecEvaluation.Properties.Resources.STR_TITLE_WAVELENGTH;
+            pGraphSetting.m_strYAxisTitle = u_ApsSpecEvaluation.Properties.Resources.STR_ADCOUNT;
+            pGraphSetting.m_aryLineData[0].m_coLineColor = Color.Red;
+            pGraphSetting.m_aryLineData[1].m_coLineColor = Color.Blue;
+            pGraphSetting.m_aryLineData[2].m_coLineColor = Color.Green;
+
+            pDataManager.SetEEPROMData(pEepromData);
+            pDataManager.SetParameterData(pParameterData);
+            pDataManager.SetGraphSetting(pGraphSetting);
+            pDataManager.SetIndex(pCommUSB.GetID());
+            pDataManager.SetIsDispWaveLength(Utility.CheckWaveLength(pAryDbl));
+            pDataManager.SetAPLCalibValue(pAryDbl);
+        }
+
+        /// <summary>
+        /// Runs action; each modal form it opens (dialog or message box) is handed to answer,
+        /// which must close it. Returns the titles and texts of the forms answered.
+        /// </summary>
+        public static List<string> Answering(Action action, Action<Form> answer)
+        {
+            List<string> aryShown = new List<string>();
+            HashSet<Form> objSeen = new HashSet<Form>();
+            System.Windows.Forms.Timer objTimer = new System.Windows.Forms.Timer();
+
+            foreach (Form f in Application.OpenForms) { objSeen.Add(f); }
+            objTimer.Interval = 100;
+            objTimer.Tick += delegate
+            {
+                foreach (Form f in new List<Form>(EnumerateOpenForms()))
+                {
+                    if (objSeen.Add(f) && f.Visible && f.Modal)
+                    {
+                        aryShown.Add(f.Text + "|" + AllText(f));
+                        answer(f);
+                    }
+                }
+            };
+            objTimer.Start();
+            try { action(); }
+            finally { objTimer.Stop(); objTimer.Dispose(); }
+            return aryShown;
+        }
+
+        /// <summary>Presses a dialog's button by its text (OK, Cancel, ...).</summary>
+        public static void Press(Form objForm, string strText)
+        {
+            foreach (Button b in Descendants<Button>(objForm))
+            {
+                if (b.Text.Replace("&", "") == strText) { b.PerformClick(); return; }
+            }
+            throw new InvalidOperationException("no button " + strText + " on " + objForm.Text);
+        }
+
+        public static IEnumerable<T> Descendants<T>(Control objParent) where T : Control
+        {
+            foreach (Control c in objParent.Controls)
+            {
+                if (c is T) { yield return (T)c; }
+                foreach (T d in Descendants<T>(c)) { yield return d; }
+            }
+        }
+
+        /// <summary>Pumps messages until cond holds, at most ms milliseconds.</summary>
+        public static bool PumpUntil(Func<bool> cond, int ms)
+        {
+            DateTime dtEnd = DateTime.Now.AddMilliseconds(ms);
+            while (!cond())
+            {
+                if (DateTime.Now > dtEnd) { return false; }
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return true;
+        }
+
+        public static T GetField<T>(object obj, string strName)
+        {
+            return (T)obj.GetType().GetField(strName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(obj);
+        }
+
+        private static IEnumerable<Form> EnumerateOpenForms()
+        {
+            foreach (Form f in Application.OpenForms) { yield return f; }
+        }
+
+        private static string AllText(Control c)
+        {
+            string s = c.Text;
+            foreach (Control d in c.Controls) { s += "|" + AllText(d); }
+            return s;
+        }
+
+        private void OnThreadException(object sender, ThreadExceptionEventArgs e)
+        {
+            Errors.Add(e.Exception);
+        }
+
+        public void Dispose()
+        {
+            Child.GetMeasureManager().StopMeasure();
+            PumpUntil(() => !Child.IsMeasure(), 5000);
+            Child.Dispose();
+            Main.Dispose();
+            Comm.Close();
+            Comm.Uninitialize();
+            Application.ThreadException -= OnThreadException;
+        }
+    }
+}

@@ -914,7 +914,8 @@ namespace u_ApsSpecEvaluation
 			// This flag forces FormClosing to let the close go through even if the close was
 			// cancelled earlier in the chain.
 			m_bChildFormClose = true;
-			Close();
+			// Closed once the removal is complete: closing within it fails under Mono.
+			BeginInvoke(new MethodInvoker(Close));
 		}
 
 		//-----------------------------------------------------------------------
@@ -1083,6 +1084,10 @@ namespace u_ApsSpecEvaluation
 			catch (Exception)
 			{
 				return false;
+			}
+			finally
+			{
+				if (null != pStreamReader) { pStreamReader.Close(); }
 			}
 
 			return true;

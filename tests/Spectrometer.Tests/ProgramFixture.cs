@@ -153,9 +153,14 @@ namespace Spectrometer.Tests
             foreach (Form f in Application.OpenForms) { yield return f; }
         }
 
+        /// <summary>
+        /// The texts of a form and its controls; Mono's message box draws its text, so that is read
+        /// from the box's field.
+        /// </summary>
         private static string AllText(Control c)
         {
-            string s = c.Text;
+            FieldInfo objText = c.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            string s = c.Text + (objText == null ? "" : "|" + objText.GetValue(c));
             foreach (Control d in c.Controls) { s += "|" + AllText(d); }
             return s;
         }

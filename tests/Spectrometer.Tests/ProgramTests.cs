@@ -36,33 +36,13 @@ namespace Spectrometer.Tests
         {
             p.Data.GetParameterData().m_unScanCount = unScans;
             p.Data.GetParameterData().m_unAverageCount = 1;
-            ProgramFixture.Answering(() =>
-            {
-                p.Main.StartMeasure(DataType.MEASURE);
-                Assert.True(ProgramFixture.PumpUntil(() => Ended(p), 10000));
-            }, f => f.Close());
-        }
-
-        /// <summary>
-        /// Runs action answering each modal form it opens; returns their titles and messages (Mono's
-        /// message box draws its text: it is read from the box's field).
-        /// </summary>
-        private static List<string> Shown(Action action, Action<Form> answer)
-        {
-            List<string> aryShown = new List<string>();
-            ProgramFixture.Answering(action, f =>
-            {
-                FieldInfo objText = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                aryShown.Add(f.Text + "|" + (objText == null ? "" : objText.GetValue(f)));
-                answer(f);
-            });
-            return aryShown;
+            Prog.Run(p, "MenuItemMeasureData");
         }
 
         /// <summary>Closes the main window, answering each form it opens with answer.</summary>
         private static List<string> Close(ProgramFixture p, Action<Form> answer)
         {
-            return Shown(() => { p.Main.Close(); ProgramFixture.PumpUntil(() => false, 300); }, answer);
+            return ProgramFixture.Answering(() => { p.Main.Close(); ProgramFixture.PumpUntil(() => false, 300); }, answer);
         }
 
         /// <summary>
@@ -275,7 +255,7 @@ namespace Spectrometer.Tests
                     ProgramFixture.Answering(p.Child.Close, f => ProgramFixture.Press(f, "Cancel"));
                     Assert.True(p.Child.IsOpen() && p.Child.Visible);
 
-                    List<string> aryShown = Shown(p.Child.Close, f =>
+                    List<string> aryShown = ProgramFixture.Answering(p.Child.Close, f =>
                     {
                         if (f is CalibCoeffEndDlg) { ((RadioButton)f.Controls.Find("rdoDevice", true)[0]).Checked = true; PressLater(f, "OK"); }
                         else { f.Close(); }
@@ -376,7 +356,7 @@ namespace Spectrometer.Tests
                     Assert.True(ProgramFixture.PumpUntil(() => Ended(p), 5000));
                 }, f => f.Close());
 
-                List<string> aryShown = Shown(() => PowerModeChanged(p.Main, PowerModes.Resume), f =>
+                List<string> aryShown = ProgramFixture.Answering(() => PowerModeChanged(p.Main, PowerModes.Resume), f =>
                 {
                     if (f is CalibCoeffEndDlg) { PressLater(f, "OK"); } else { f.Close(); }
                 });

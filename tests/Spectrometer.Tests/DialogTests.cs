@@ -25,18 +25,10 @@ namespace Spectrometer.Tests
             else { ((RadioButton)ctl).Checked = bChecked; }
         }
 
-        /// <summary>Clicks OK; a message box it opens is answered after a moment.</summary>
+        /// <summary>Clicks OK; a message box it opens is closed.</summary>
         private static void ClickOK(Form dlg)
         {
-            using (Timer timer = new Timer { Interval = 300 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form frm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray()) { frm.Close(); }
-                };
-                timer.Start();
-                ((Button)Find(dlg, "btnOK")).PerformClick();
-            }
+            ProgramFixture.Answering(((Button)Find(dlg, "btnOK")).PerformClick, f => f.Close());
         }
 
         private static T Shown<T>(T dlg) where T : Form

@@ -3088,6 +3088,8 @@ namespace MICRO_USB2_CLR_DLL
                         // mutexes are not touched here, so the callers check g_bOpen first.
                         g_paCamDevice[deviceCount].winusb.WinUSB_close();
                         g_paCamDevice[deviceCount] = null;
+                        g_alSerialNo[deviceCount] = MAXULONG;
+                        g_alDeviceNo[deviceCount] = MAXULONG;
                     }
                 }
                 usbDevices = null;

@@ -86,6 +86,19 @@ namespace Spectrometer.Tests
                 Assert.Equal(38L, d.Usb.MICRO_USB2_open(d.Id));
                 Assert.Equal(39L, d.Usb.MICRO_USB2_uninitialize());                 // still open
             }
+
+            // After uninitialize the old id is unknown, and the device can be used again.
+            Opened old = new Opened();
+            Usb2Struct.ModuleInformation module = new Usb2Struct.ModuleInformation();
+            old.Dispose();
+            Assert.Equal(10L, old.Usb.MICRO_USB2_getModuleInformation(old.Id, ref module));
+            Assert.Equal(0L, old.Usb.MICRO_USB2_uninitialize());
+            Assert.Equal(10L, old.Usb.MICRO_USB2_open(old.Id));
+            using (Opened d = new Opened())
+            {
+                Assert.Equal(0L, d.Usb.MICRO_USB2_captureStart(d.Id));
+                Assert.Equal(0L, d.WaitFrame());
+            }
         }
 
         [Fact]

@@ -54,6 +54,26 @@ namespace Spectrometer.Tests
             objForm.BeginInvoke((Action)(() => ProgramFixture.Press(objForm, strText)));
         }
 
+        /// <summary>File > Read of strFile into the data type of the ReadSettingDlg button strButton.</summary>
+        private static void Read(ProgramFixture p, string strFile, string strButton)
+        {
+            ProgramFixture.Answering(() => Field<ToolStripMenuItem>(p, "MenuItemMeasDataFileRead").PerformClick(), f =>
+            {
+                if (f is ReadSettingDlg)
+                {
+                    ProgramFixture.GetField<RadioButton>(f, strButton).Checked = true;
+                    ProgramFixture.Press(f, "OK");
+                    return;
+                }
+                // Mono's file dialog: the file name box is the one editable combo box.
+                foreach (ComboBox c in ProgramFixture.Descendants<ComboBox>(f))
+                {
+                    if (c.DropDownStyle == ComboBoxStyle.DropDown) { c.Text = strFile; }
+                }
+                ProgramFixture.Press(f, "Open");
+            });
+        }
+
         /// <summary>The calling thread's execution state as the kernel32 stand-in keeps it.</summary>
         private static uint PowerState()
         {
@@ -151,7 +171,7 @@ namespace Spectrometer.Tests
         }
 
         [Fact]
-        public void G8_ReadFileData_RefusesShortOrMalformedFilesAndDropsTheFraction()
+        public void G8_Read_RefusesShortOrMalformedFilesAndShowsTheReadSpectrum()
         {
             string strCsv = Path.Combine(Path.GetTempPath(), "ProgramTests_" + Guid.NewGuid().ToString("N"));
             string[] aryTexts = { "h\n1,2,3\n", "h\n1,2,3\n1,2\n", "h\n1,2,3\n1,x,3\n", "h\n400.5,1234.9,1230,1239\n401.0,7.0,7\nextra\n" };
@@ -168,10 +188,25 @@ namespace Spectrometer.Tests
                         Assert.Equal(i == 3, p.Main.ReadFileData(strCsv + i + ".csv", ref aryData, 2, ref dtDate));
                     }
                     Assert.Equal(new ushort[] { 1234, 7 }, aryData);
+
+                    // File > Read on a fresh start shows the file's spectrum as the chosen type;
+                    // Save follows the stored Measure data, which a later Dark read keeps.
+                    for (int n = 1; n <= 2; n++)
+                    {
+                        string[] aryRows = new string[289];
+                        aryRows[0] = "Pixel,Average,1";
+                        for (int i = 1; i <= 288; i++) { aryRows[i] = i + "," + (n * 1000 + i) + ".0," + (n * 1000 + i); }
+                        File.WriteAllLines(strCsv + "m.csv", aryRows);
+                        Read(p, strCsv + "m.csv", n == 1 ? "rdoMeasure" : "rdoDark");
+                        Assert.Equal(n == 1 ? DataType.MEASURE : DataType.DARK, p.Data.GetDataType());
+                        Assert.Equal(n * 1000 + 151.0, Prog.Disp(p)[150]);
+                        Assert.True(Field<ToolStripMenuItem>(p, "MenuItemTextDataSave").Enabled);
+                    }
                 }
                 finally
                 {
                     for (int i = 0; i < aryTexts.Length; i++) { File.Delete(strCsv + i + ".csv"); }
+                    File.Delete(strCsv + "m.csv");
                 }
             }
         }

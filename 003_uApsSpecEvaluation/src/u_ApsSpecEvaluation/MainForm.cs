@@ -1008,6 +1008,9 @@ namespace u_ApsSpecEvaluation
 			pImageData.SetDataDate(eData, dtTime);
 
 			m_ChildForm.UpDateDate(eData);
+			pDataManager.SetDataType(eData);
+			m_ChildForm.UpDateGraph();
+			m_ChildForm.ChangeMenu(pImageData.GetDataCount(DataType.MEASURE) > 0 ? 4 : 1);
 		}
 
 		//-----------------------------------------------------------------------

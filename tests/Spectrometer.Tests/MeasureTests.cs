@@ -427,7 +427,8 @@ namespace Spectrometer.Tests
 
                 Prog.Menu(p, "MenuItemDefaultGraph").PerformClick();
                 Assert.False(p.Data.GetGraphSetting().m_bAutoScale || p.Data.GetGraphSetting().m_bLogScale || (bool)Prog.Get(objGraph, "m_bLogScale"));
-                Assert.False(Prog.Get<ToolStripButton>(p.Main, "ToolbtnAutoZoom").Checked || Prog.Get<ToolStripButton>(p.Main, "ToolbtnLog").Checked);
+                Assert.False(Prog.Get<ToolStripButton>(p.Main, "ToolbtnAutoZoom").Checked || Prog.Get<ToolStripButton>(p.Main, "ToolbtnLog").Checked
+                             || Prog.Menu(p, "MenuItemAutoZoom").Checked || Prog.Menu(p, "MenuItemLog").Checked);
                 Assert.Equal(new[] { new[] { aryWave[0], 0.0 }, new[] { aryWave[287], 65535.0 } }, Prog.Scale(p));
                 Assert.Equal(aryWave[0] + (aryWave[287] - aryWave[0]) * 0.66, Prog.Cursor(p, "m_nXCusor2"));
 

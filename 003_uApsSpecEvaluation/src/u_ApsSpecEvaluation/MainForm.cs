@@ -1788,9 +1788,9 @@ namespace u_ApsSpecEvaluation
 		{
 			if (null == m_ChildForm) { return; }
 
-			// Only the toolbar check marks are cleared here. The menu items keep their check
-			// state.
+			MenuItemAutoZoom.Checked = false;
 			ToolbtnAutoZoom.Checked = false;
+			MenuItemLog.Checked = false;
 			ToolbtnLog.Checked = false;
 			m_ChildForm.DefaultGraphScale();
 		}

@@ -32,7 +32,7 @@ namespace u_ApsSpecEvaluation
         }
 
         // 目盛りの分割数(X, Y)
-        private static readonly int[] m_anDivision = { 10, 5 };
+        private static readonly int[] m_anDivision = { 5, 5 };
 
         // 線データ(インデックスがID)
         private List<CGraphData> m_lstData = new List<CGraphData>();

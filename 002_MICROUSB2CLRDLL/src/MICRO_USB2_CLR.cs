@@ -248,6 +248,7 @@ namespace MICRO_USB2_CLR_DLL
                 g_hCapThread = new Thread[MAX_CAMERA_DEVICE];
                 g_paFirmVerUp = new FirmVerUp();
                 m_syncObject = new System.Object();
+                g_szMyPath = Path.GetDirectoryName(typeof(MICRO_USB2_CLR).Assembly.Location);
             }
             catch (Exception)
             {
@@ -419,6 +420,15 @@ namespace MICRO_USB2_CLR_DLL
                     return ERR_UNCLOSED;
                 }
 
+                if (g_bFirmUpdate == true)
+                {
+                    return ERR_FIRMUPDATE_ON;
+                }
+                if (g_paCamDevice[deviceNo].m_bCaptureFlag == true)
+                {
+                    return ERR_CAPTURE;
+                }
+
                 ken = string.Format("{0} {1}", "MICRO_USB2_CLR", deviceNo);
 
                 try
@@ -435,15 +445,9 @@ namespace MICRO_USB2_CLR_DLL
                 if (lret == true)
                 {
                     //他で使用中
+                    g_paCamDevice[deviceNo].m_hDevMutex.Close();
+                    g_paCamDevice[deviceNo].m_hDevMutex = null;
                     return ERR_DEVICE_GET;
-                }
-                if (g_bFirmUpdate == true)
-                {
-                    return ERR_FIRMUPDATE_ON;
-                }
-                if (g_paCamDevice[deviceNo].m_bCaptureFlag == true)
-                {
-                    return ERR_CAPTURE;
                 }
 
                 ExposureProperty = new Usb2Struct.ExposureProperty();
@@ -1316,8 +1320,8 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_OTHER;
                 }
-                // Only modes 0 to 2 pass this check.
-                if (mode < 0 || 2 < mode)
+                // Only modes 0 to 3 pass this check.
+                if (mode < 0 || 3 < mode)
                 {
                     return ERR_PARAM;
                 }
@@ -1353,7 +1357,7 @@ namespace MICRO_USB2_CLR_DLL
                 }
 
                 // This point is reached only when the send failed or the reply was not 2 bytes
-                // long. The mode is then applied locally without a device answer. Modes 0 and 2
+                // long. The mode is then applied locally without a device answer. Modes 0, 2 and 3
                 // succeed here, and mode 1 returns ERR_PARAM even though it passed the range check
                 // above.
                 switch (mode)
@@ -1462,7 +1466,7 @@ namespace MICRO_USB2_CLR_DLL
                 }
                 if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
                 {
-                    return ERR_FIRMUPDATE_ON;
+                    return ERR_FIRM_CURRPUTED;
                 }
                 if (g_paCamDevice[deviceNo].m_bCaptureFlag == true)
                 {
@@ -2265,7 +2269,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     wretmm = ChngType.AryCharToShort(cretmod);
                     // Only the reply value 0x0100 starts the capture thread. Any other reply, or a
-                    // failed send, returns ERR_OTHER with the capture flag already set above.
+                    // failed send, clears the capture flag again and returns ERR_OTHER.
                     if (wretmm == 0x0100)
                     {
                         // The thread reads its serial number from this shared field, not from a
@@ -2292,11 +2296,13 @@ namespace MICRO_USB2_CLR_DLL
                     }
                     else
                     {
+                        g_paCamDevice[deviceNo].SetCaptureFlag(false);
                         return ERR_OTHER;
                     }
                 }
                 else
                 {
+                    g_paCamDevice[deviceNo].SetCaptureFlag(false);
                     return ERR_OTHER;
                 }
             }
@@ -2827,7 +2833,7 @@ namespace MICRO_USB2_CLR_DLL
                     // The value stored here is decoded from the sent parameter, not from the
                     // device reply.
                     ADMode = (long)ChngType.AryCharToLong(cparameter);
-                    g_paCamDevice[deviceNo].m_nDataCount = ADMode;
+                    g_paCamDevice[deviceNo].m_lADMode = ADMode;
                     lRtn = NOERROR;
                 }
             }
@@ -3389,11 +3395,13 @@ namespace MICRO_USB2_CLR_DLL
         {
             try
             {
-                // The start event is signalled before the capture begins, so captureStart can
-                // return while RecImageData is still acquiring. Exceptions end the thread
-                // silently, so failures show up only through the capture status calls.
+                // The serial number is read before the start event is signalled, so a following
+                // captureStart cannot overwrite it first. captureStart can return while
+                // RecImageData is still acquiring. Exceptions end the thread silently, so failures
+                // show up only through the capture status calls.
+                long nSerialNo = m_nSerialNo;
                 g_hThreadStart.Set();
-                RecImageData(m_nSerialNo);
+                RecImageData(nSerialNo);
             }
             catch (Exception)
             {
@@ -3408,7 +3416,7 @@ namespace MICRO_USB2_CLR_DLL
         /// <param name="pszFirmModelName"></param>
         /// <param name="dwBufferSize"></param>
         /// <returns></returns>
-        internal bool GetModelNo(int iDeviceNo, string pszFirmModelName, uint dwBufferSize)
+        internal bool GetModelNo(int iDeviceNo, ref string pszFirmModelName, uint dwBufferSize)
         {
             ModuleComm.CAMERA_DEVICEID_FORMAT stDeviceID = new ModuleComm.CAMERA_DEVICEID_FORMAT();
             char[] cszModelName = new char[10];
@@ -3462,19 +3470,19 @@ namespace MICRO_USB2_CLR_DLL
                 cszModelName = stModelName.ToCharArray(0, 10);
                 cszModelName[9] = '\0';
 
-                for (i2 = 0; i2 <= MAX_PATH; i2++)
+                for (i2 = 0; i2 < g_szMyPath.Length; i2++)
                 {
                     szMyPath[i2] = g_szMyPath[i2];
                 }
-                st2 = szMyPath.ToString();
-                stIniPath = st2.Substring(0, 260);
+                st2 = new string(szMyPath, 0, g_szMyPath.Length);
+                stIniPath = st2;
 
                 if (stIniPath.Length + STR_INIFILE_NAME.Length >= MAX_PATH)
                 {
                     return false;
                 }
 
-                stIniPath = STR_INIFILE_NAME.Substring(0, STR_INIFILE_NAME.Length);
+                stIniPath += STR_INIFILE_NAME;
 
                 char[] cInst = new char[2];
                 cInst = "FW".ToCharArray();
@@ -3580,7 +3588,7 @@ namespace MICRO_USB2_CLR_DLL
             }
             catch (Exception)
             {
-                return false;
+                bRtn = false;
             }
 
             if (Sr != null)

@@ -53,9 +53,11 @@ class CRoi
         try
         {
             // Replaces the pen; a failure from the pen constructor is reported as false and the
-            // old pen stays.
+            // old pen stays. The old pen is disposed once replaced.
+            System.Drawing.Pen penOld = m_pen;
             m_pen = new System.Drawing.Pen(col, nWidth);
             m_pen.DashStyle = style;
+            penOld.Dispose();
         }
         catch (Exception)
         {
@@ -71,18 +73,9 @@ class CRoi
     public bool IsShow()
     {
         // 座標が指定されていない場合は表示していない
-        if( m_aptROI[(int)PosType.LT] == System.Drawing.Point.Empty || 
-            m_aptROI[(int)PosType.RT] == System.Drawing.Point.Empty || 
-            m_aptROI[(int)PosType.RB] == System.Drawing.Point.Empty || 
-            m_aptROI[(int)PosType.LB] == System.Drawing.Point.Empty || 
-            m_aptROI[(int)PosType.Center] == System.Drawing.Point.Empty )
-        {
-            // Point.Empty is (0,0), so a rectangle with a corner at the origin also counts as not
-            // shown.
-            return false;
-        }
-
-        // Corners can be present while the flag is false only through SetPositionAt.
+        // Clear resets the flag, so a corner at the origin (0,0), which equals Point.Empty, still
+        // counts as shown. Corners can be present while the flag is false only through
+        // SetPositionAt.
         return m_bIsShow;
     }
 
@@ -91,6 +84,7 @@ class CRoi
     /// </summary>
     public void Clear()
     {
+        m_bIsShow = false;
         m_aptROI[(int)PosType.Start]   = System.Drawing.Point.Empty;    // 始点
         m_aptROI[(int)PosType.LT]      = System.Drawing.Point.Empty;    // 左上
         m_aptROI[(int)PosType.RT]      = System.Drawing.Point.Empty;    // 右上
@@ -183,10 +177,9 @@ class CRoi
         m_aptROI[(int)PosType.LB].Y = m_aptROI[(int)PosType.RB].Y;
 
         // 中心点も求める
-        m_aptROI[(int)PosType.Center].X = (ptMax.X - ptMin.X) / 2;
-        // Half the size from the origin, not from LT; e.g. LT (10,10), RB (30,20) gives (10,5).
-        // When the region is one pixel wide or tall this becomes 0, which IsShow reads as empty.
-        m_aptROI[(int)PosType.Center].Y = (ptMax.Y - ptMin.Y) / 2;
+        m_aptROI[(int)PosType.Center].X = (ptMax.X + ptMin.X) / 2;
+        // The midpoint of LT and RB; e.g. LT (10,10), RB (30,20) gives (20,15).
+        m_aptROI[(int)PosType.Center].Y = (ptMax.Y + ptMin.Y) / 2;
 
         // 表示状態にする
         m_bIsShow   = true;

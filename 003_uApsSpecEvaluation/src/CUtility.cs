@@ -646,14 +646,14 @@ class CUtility
             return false;
 
         //小文字に変換して大丈夫かチェックする
-        strDirPathIn = strDirPathIn.ToLower();
-        // Both strings are lower-cased so the substring test below ignores case. Deletion is
-        // refused unless the target path text contains the program's directory. Example: with the
-        // program in c:\app, c:\app\tmp passes and d:\tmp is refused.
-        strModulePath = strModulePath.ToLower();
+        strDirPathIn = Path.GetFullPath(strDirPathIn).ToLower();
+        // Both full paths are lower-cased so the test below ignores case. Deletion is refused
+        // unless the target lies inside the program's directory. Example: with the program in
+        // c:\app, c:\app\tmp passes, and c:\app, c:\app2 and d:\tmp are refused.
+        strModulePath = Path.GetFullPath(strModulePath).TrimEnd(Path.DirectorySeparatorChar).ToLower() + Path.DirectorySeparatorChar;
 
-        //  モジュールパスが含まれているかチェック
-        if (!strDirPathIn.Contains(strModulePath))
+        //  モジュールパスの中かチェック
+        if (!strDirPathIn.StartsWith(strModulePath))
             return false;
         
         //  ディレクトリを丸削除する
@@ -1050,6 +1050,8 @@ class CUtility
             if (strSrcIn != String.Empty)
                 lstStr.Add(strSrcIn);
         }
+        else
+            lstStr.Add(strSrcIn);
 
         //  返します
         Array.Resize(ref pAryStrDstOut, lstStr.Count);
@@ -1150,24 +1152,14 @@ class CUtility
     {
         // A new generator is seeded on every call, so the same seed always returns the same value.
         Random  cRand = new Random(nSeedIn);
-        int     nMin = 0;   //  一時変数
-        int     nMax = 0;
 
         //  値チェック
         if (dblMinIn >= dblMaxIn)
             return false;
 
-        //  C#は浮動小数点の疑似乱数がないので小数点以下と整数部分を分けて取る
-
-        //  int型にキャスト
-        nMin = (int)dblMinIn;
-        // Random.Next excludes its upper bound, so the integer part runs from nMin to nMax-1 and
-        // the fraction adds [0,1). Example: min 0, max 10 gives nMax 9, an integer part of 0..8,
-        // and a result in [0,9).
-        nMax = (int)(dblMaxIn - 1.0);
-
-        dblDataOut = cRand.Next(nMin, nMax);            //  整数部取得
-        dblDataOut = dblDataOut + cRand.NextDouble();   //  小数点部取得
+        // NextDouble is in [0,1), so the result runs from the minimum up to, not including, the
+        // maximum. Example: min 0, max 10 gives a result in [0,10), and the int overload 0..9.
+        dblDataOut = dblMinIn + (dblMaxIn - dblMinIn) * cRand.NextDouble();
 
         return true;
     }
@@ -1248,8 +1240,10 @@ class CUtility
         // Every int converts to double exactly, so the comparison and the cast back lose nothing.
         dblTmp = nCheckDataInOut;
 
-        if (CheckNumValue(ref dblTmp, nMinIn, nMaxIn, bAutoCorrectIn))
-            nCheckDataInOut = (int)dblTmp;
+        if (!CheckNumValue(ref dblTmp, nMinIn, nMaxIn, bAutoCorrectIn))
+            return false;
+
+        nCheckDataInOut = (int)dblTmp;
 
 
         return true;
@@ -1359,6 +1353,11 @@ class CUtility
         long S2 = ((long)ptB1.Y - ptB2.Y) * ((long)ptA1.X - ptB1.X) - ((long)ptB1.X - ptB2.X) * ((long)ptA1.Y - ptB1.Y);
         long S3 = ((long)ptB1.Y - ptB2.Y) * ((long)ptA2.X - ptB1.X) - ((long)ptB1.X - ptB2.X) * ((long)ptA2.Y - ptB1.Y);
 
+        // On one line the segments cross only where their extents overlap.
+        if (S0 == 0 && S1 == 0 && S2 == 0 && S3 == 0)
+            return Math.Max(Math.Min(ptA1.X, ptA2.X), Math.Min(ptB1.X, ptB2.X)) <= Math.Min(Math.Max(ptA1.X, ptA2.X), Math.Max(ptB1.X, ptB2.X))
+                && Math.Max(Math.Min(ptA1.Y, ptA2.Y), Math.Min(ptB1.Y, ptB2.Y)) <= Math.Min(Math.Max(ptA1.Y, ptA2.Y), Math.Max(ptB1.Y, ptB2.Y));
+
         // 互いの線分が相手の直線をまたいでいれば交差
         if (S0 * S1 <= 0 && S2 * S3 <= 0)
             return true;
@@ -1401,6 +1400,7 @@ class CUtility
         if ((DlgRetOut = dlg.ShowDialog()) == DialogResult.OK)
             strPathOut = dlg.FileName;
 
+        dlg.Dispose();
         return true;
     }
 
@@ -1467,6 +1467,7 @@ class CUtility
         if ((DlgRetOut = dlg.ShowDialog()) == DialogResult.OK)
             strPathOut = dlg.FileName;
 
+        dlg.Dispose();
         return true;
     }
 
@@ -1604,9 +1605,12 @@ class CUtility
     /// </summary>
     /// <param name="dt">   設定する時刻 </param>
     //--------------------------------------------------------------------------------------------
-    public static void SetNowDateTime(DateTime dt)
+    public static bool SetNowDateTime(DateTime dt)
     {
         SYSTEMTIME sysTime = new SYSTEMTIME();
+
+        // A local or unspecified time is converted to UTC, which SetSystemTime expects.
+        dt = dt.ToUniversalTime();
 
         sysTime.wYear           = (ushort)dt.Year;
         sysTime.wMonth          = (ushort)dt.Month;
@@ -1618,9 +1622,8 @@ class CUtility
         // because SetSystemTime ignores it.
         sysTime.wMilliseconds   = (ushort)0;
 
-        // SetSystemTime reads the fields as UTC, so dt is applied exactly as given, with no
-        // local-time conversion.
-        SetSystemTime(ref sysTime);
+        // SetSystemTime returns zero on failure.
+        return SetSystemTime(ref sysTime) != 0;
     }
 
 

@@ -123,7 +123,7 @@ int32_t GetPrivateProfileString(const char *sec, const char *key, const char *de
     return (int32_t)n;
 }
 
-int64_t WritePrivateProfileString(const char *sec, const char *key, const char *val, const char *path)
+int32_t WritePrivateProfileString(const char *sec, const char *key, const char *val, const char *path)
 {
     char file[4096];
     char *t = load(path, file, sizeof file);

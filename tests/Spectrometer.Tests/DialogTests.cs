@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using u_ApsSpecEvaluation;
@@ -129,6 +131,29 @@ namespace Spectrometer.Tests
             Assert.Equal(arydblDevice, arydblResult);
             arydblResult[0] = 1.0;
             Assert.Equal(300.0, arydblDevice[0]);
+
+            // A .wc file's values replace them; a file with a key that is not a number or is
+            // missing keeps the dialog open and the device's values.
+            string strWc = Path.Combine(Path.GetTempPath(), "DialogTests_" + Guid.NewGuid().ToString("N") + ".wc");
+            try
+            {
+                foreach (string strB5 in new[] { "B5=x\r\n", "", "B5=4.5e-13\r\n" })
+                {
+                    File.WriteAllText(strWc, "[Setting]\r\nA0=301\r\nB1=0.5\r\nB2=1e-4\r\nB3=2e-7\r\nB4=3e-10\r\n" + strB5);
+                    dlg = Shown(new CalibCoeffStartDlg());
+                    dlg.Initialize(ref objUSB, arydblDevice);
+                    Set(dlg, "rdoFile", true);
+                    ProgramFixture.Answering(((Button)Find(dlg, "btnOK")).PerformClick, f => ProgramFixture.AnswerFileDialog(f, strWc, "Open"));
+                    bool bRead = strB5.StartsWith("B5=4");
+                    Assert.Equal(bRead, dlg.DialogResult == DialogResult.OK);
+                    Assert.Equal(bRead ? new[] { 301.0, 0.5, 1e-4, 2e-7, 3e-10, 4.5e-13 } : arydblDevice, dlg.GetCalibValue());
+                    dlg.Close();
+                }
+            }
+            finally
+            {
+                File.Delete(strWc);
+            }
         }
 
         [Fact]

@@ -104,6 +104,10 @@ namespace Spectrometer.Tests
             graph.SetScale(CGraph.AxisType.X, CGraph.ScaleType.Fix, 0, 360);
             Assert.Equal(40, graph.GetCursorData(nCursor, CCursor.VecType.Vertical));
 
+            // A press below the plot, in line with the cursor but away from it, does not grab it.
+            graph.Drag(33, 147, 100, 70);
+            Assert.Equal(40, graph.GetCursorData(nCursor, CCursor.VecType.Vertical));
+
             graph.MouseMove += (s, e) => dblSeen = graph.GetCursorData(nCursor, CCursor.VecType.Vertical);
             graph.Drag(31, 70, 100, 70);
             Assert.Equal(180, dblSeen, 6);
@@ -124,6 +128,18 @@ namespace Spectrometer.Tests
             Assert.Equal(100, adblScale[1][0], 6);
             Assert.Equal(40, adblScale[0][1], 6);
             Assert.Equal(120, adblScale[1][1], 6);
+        }
+
+        [Fact]
+        public void ARectangleDraggedToTheCornerAtTheOriginIsShown()
+        {
+            CRoi roi = new CRoi();
+            Rectangle rc = new Rectangle(0, 0, 100, 100);
+
+            Assert.True(roi.SetFirstPosition(new Point(50, 40), rc));
+            Assert.True(roi.SetSecondPosition(new Point(-5, -5), rc));
+            Assert.True(roi.IsShow());
+            Assert.Equal(new Rectangle(0, 0, 50, 40), roi.GetRoiRect());
         }
     }
 }

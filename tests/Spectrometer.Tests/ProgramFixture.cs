@@ -11,8 +11,8 @@ namespace Spectrometer.Tests
 {
     /// <summary>
     /// The evaluation program started as MainForm does, behind the library's authorization check:
-    /// the DataManager is filled as MainForm.InitializeDataManager fills it when every device read
-    /// is answered (the exposure cycle, refused without the authorization string, keeps its
+    /// the graph window is opened as MainForm.OpenDevice opens it when every device read is
+    /// answered (the exposure cycle, refused without the authorization string, keeps its
     /// default). Dispose closes the device and the library.
     /// </summary>
     public sealed class ProgramFixture : IDisposable
@@ -27,18 +27,24 @@ namespace Spectrometer.Tests
         public ProgramFixture()
         {
             Application.ThreadException += OnThreadException;
-            // The program's start: MainForm_Load opens the device and the graph window, and stops
-            // at the refused exposure-cycle read with the DataManager unfilled.
+            // The program's start: MainForm_Load opens the device, stops at the refused
+            // exposure-cycle read, closes the device again and opens no graph window.
             Main = new MainForm();
             Main.Show();
-            Child = GetField<ChildForm>(Main, "m_ChildForm");
+            Assert.Null(GetField<ChildForm>(Main, "m_ChildForm"));
             Comm = GetField<CommUSB>(Main, "m_pCommUSB");
-            Data = Child.GetDataManager();
-            Assert.Null(Data.GetEEPROMData());
 
-            // From here on as if every read had been answered.
+            // From here on as OpenDevice goes on when every read is answered.
+            CommUSB objComm = Comm;
+            Data = new DataManager();
+            DataManager objData = Data;
+            Assert.Equal(0, Comm.Open());
             Fill(Data, Comm);
-            typeof(ChildForm).GetMethod("SpecEvaluationView_Load", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Child, new object[] { Child, EventArgs.Empty });
+            Child = new ChildForm();
+            typeof(MainForm).GetField("m_ChildForm", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Main, Child);
+            Child.Initialize(Main, ref objComm, ref objData);
+            Child.MdiParent = Main;
+            Child.Show();
             Main.ChangeEnableMenu(1);
             Application.DoEvents();
             Errors.Clear();
@@ -109,6 +115,16 @@ namespace Spectrometer.Tests
             try { action(); }
             finally { objTimer.Stop(); objTimer.Dispose(); }
             return aryShown;
+        }
+
+        /// <summary>Answers Mono's file dialog: the file name goes into its one editable combo box.</summary>
+        public static void AnswerFileDialog(Form objForm, string strFile, string strButton)
+        {
+            foreach (ComboBox c in Descendants<ComboBox>(objForm))
+            {
+                if (c.DropDownStyle == ComboBoxStyle.DropDown) { c.Text = strFile; }
+            }
+            Press(objForm, strButton);
         }
 
         /// <summary>Presses a dialog's button by its text (OK, Cancel, ...).</summary>

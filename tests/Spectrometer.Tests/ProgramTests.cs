@@ -65,12 +65,7 @@ namespace Spectrometer.Tests
                     ProgramFixture.Press(f, "OK");
                     return;
                 }
-                // Mono's file dialog: the file name box is the one editable combo box.
-                foreach (ComboBox c in ProgramFixture.Descendants<ComboBox>(f))
-                {
-                    if (c.DropDownStyle == ComboBoxStyle.DropDown) { c.Text = strFile; }
-                }
-                ProgramFixture.Press(f, "Open");
+                ProgramFixture.AnswerFileDialog(f, strFile, "Open");
             });
         }
 
@@ -103,11 +98,12 @@ namespace Spectrometer.Tests
         }
 
         [Fact]
-        public void G1_Start_OpensTheDeviceAndGraphWindowAndStopsAtTheRefusedExposureCycle()
+        public void G1_Start_OpensTheDeviceAndStopsAtTheRefusedExposureCycle()
         {
             using (ProgramFixture p = new ProgramFixture())
             {
-                // The fixture saw the start leave the window's DataManager unfilled.
+                // The fixture saw the start close the device again (else its open answers 38)
+                // and open no graph window.
                 Assert.Same(p.Main, p.Child.MdiParent);
                 Assert.True(p.Child.Visible && p.Main.Visible);
                 double dblCycle = 0;
@@ -161,11 +157,24 @@ namespace Spectrometer.Tests
                     Assert.Contains("A0 = 3.400000000E+002\r\n", strParam);
                     Assert.Contains("TriggerPolarity = FALLING\r\n", strParam);
                     Assert.Contains("TriggerOutput = " + u_ApsSpecEvaluation.Properties.Resources.STR_TRIGGEROUTPUT_OFF + "\r\n", strParam);
+
+                    // File > Save reports a file it could not write (the serial number is cut to 8
+                    // characters, so a shorter one fails the parameter file).
+                    p.Data.GetEEPROMData().m_stModuleInfo.serial = "1234";
+                    List<string> aryShown = ProgramFixture.Answering(Field<ToolStripMenuItem>(p, "MenuItemTextDataSave").PerformClick, f =>
+                    {
+                        if (f is SaveSettingDlg) { ProgramFixture.GetField<CheckBox>(f, "chkParameter").Checked = true; ProgramFixture.Press(f, "OK"); }
+                        else if (f.GetType().Name == "MessageBoxForm") { f.Close(); }
+                        else { ProgramFixture.AnswerFileDialog(f, strCsv + "2.csv", "Save"); }
+                    });
+                    Assert.True(File.Exists(strCsv + "2.csv"));
+                    Assert.Contains(u_ApsSpecEvaluation.Properties.Resources.STR_FILE_WRITE_ERROR, aryShown[aryShown.Count - 1]);
                 }
                 finally
                 {
                     File.Delete(strCsv);
                     File.Delete(strTxt);
+                    File.Delete(strCsv + "2.csv");
                 }
             }
         }

@@ -1454,8 +1454,10 @@ namespace u_ApsSpecEvaluation
             form.Initialize(ref m_pCommUSB, m_pDataManager.GetAPLCalibValue());
 
             // Cancelling the calibration dialog keeps the form open. m_bOpen is cleared only on
-            // OK.
-            if (form.ShowDialog() != DialogResult.OK)
+            // OK. The dialog is disposed once answered.
+            DialogResult eRet = form.ShowDialog();
+            form.Dispose();
+            if (eRet != DialogResult.OK)
             {
                 //キャンセルの場合
                 e.Cancel = true;

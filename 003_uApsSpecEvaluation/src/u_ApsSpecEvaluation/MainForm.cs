@@ -1127,6 +1127,7 @@ namespace u_ApsSpecEvaluation
 			EEPROMData			pEEPROMData = null;
 			string				strHeadLine = "";
 			bool				bFileDispWave = false;
+			bool				bSaved = true;
 
 			//未測定時
 			if (null == m_ChildForm) { return; }
@@ -1173,14 +1174,14 @@ namespace u_ApsSpecEvaluation
 				// The parameter file takes the chosen name with .txt in place of the extension.
 				// For example, C:\d\x.csv becomes C:\d\x.txt.
 				strFileName = Path.ChangeExtension(fileDialog.FileName, ".txt");
-				SaveParameter(strFileName, pDataManager);
+				bSaved &= SaveParameter(strFileName, pDataManager);
 			}
 
 			//測定ファイル保存
 			if (pSaveSettingDlg.m_bSaveMesureData)
 			{
 				strFileName = fileDialog.FileName;
-				SaveMeasureData(strFileName, pDataManager, DataType.MEASURE, bWave);
+				bSaved &= SaveMeasureData(strFileName, pDataManager, DataType.MEASURE, bWave);
 			}
 			
 			//DarkFile保存
@@ -1193,7 +1194,7 @@ namespace u_ApsSpecEvaluation
 				// C:\d\x.csv becomes C:\d\x_Dark.csv.
 				strFileName = strDir + "\\" + strSubFileName + "_Dark.csv";
 
-				SaveMeasureData(strFileName, pDataManager, DataType.DARK, bWave);
+				bSaved &= SaveMeasureData(strFileName, pDataManager, DataType.DARK, bWave);
 			}
 
 			//リファレンス保存
@@ -1206,8 +1207,10 @@ namespace u_ApsSpecEvaluation
 				// C:\d\x_ref.csv.
 				strFileName = strDir + "\\" + strSubFileName + "_ref.csv";
 
-				SaveMeasureData(strFileName, pDataManager, DataType.REFERENCE, bWave);
+				bSaved &= SaveMeasureData(strFileName, pDataManager, DataType.REFERENCE, bWave);
 			}
+
+			if (!bSaved) { MessageBox.Show(Resources.STR_FILE_WRITE_ERROR); }
 		}
 
 		//-----------------------------------------------------------------------
@@ -1343,6 +1346,8 @@ namespace u_ApsSpecEvaluation
 			} 
 			catch (Exception)
 			{
+				// A failed write still closes the file; closing may fail again and is then left.
+				if (null != pStreamWriter) { try { pStreamWriter.Close(); } catch (Exception) { } }
 				return false;
 			}
 
@@ -1457,6 +1462,8 @@ namespace u_ApsSpecEvaluation
 			} 
 			catch (Exception)
 			{
+				// A failed write still closes the file; closing may fail again and is then left.
+				if (null != pStreamWriter) { try { pStreamWriter.Close(); } catch (Exception) { } }
 				return false;
 			}
 
@@ -1971,8 +1978,9 @@ namespace u_ApsSpecEvaluation
 
 			DataManager pDataManager = new DataManager();
 
-			// bRet is still true here, so the graph always starts with a wavelength x axis.
-			InitializeDataManager(ref pDataManager, bRet);
+			// bRet is still true here, so the graph always starts with a wavelength x axis. A failed
+			// device read closes the device again and opens no device window.
+			if (!InitializeDataManager(ref pDataManager, bRet)) { m_pCommUSB.Close(); return false; }
 
 			//子ウィドウを開く
 			m_ChildForm = new ChildForm();
@@ -2526,9 +2534,9 @@ namespace u_ApsSpecEvaluation
 				if (null != pDataManager)
 				{
 					m_pCommUSB.Close();
-					m_pCommUSB.Uninitialize();
 				}
 			}
+			m_pCommUSB.Uninitialize();
 		}
 	}
 }

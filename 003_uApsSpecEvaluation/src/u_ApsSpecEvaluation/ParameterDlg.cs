@@ -238,7 +238,7 @@ namespace u_ApsSpecEvaluation
                 lRtn = m_objCommUSB.SetTriggerOutput(m_objParamData.m_lTriggerOutput);
                 if (lRtn != ERR_SUCCESS)
                 {
-                    cmbTriggerPolarity.Focus();
+                    cmbTriggerOutput.Focus();
 
                     strMsg = Properties.Resources.STR_ERR_SET_TRIGGEROUTPUT;
 

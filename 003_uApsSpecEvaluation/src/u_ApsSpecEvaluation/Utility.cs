@@ -57,7 +57,7 @@ namespace u_ApsSpecEvaluation
 		/// <param name="strIniPath"> iniファイルのパス</param>
 		/// <returns></returns>
 		[DllImport("kernel32")]
-		public static extern long WritePrivateProfileString(string strSection, string strKey, string strVal, string strIniPath);
+		public static extern int WritePrivateProfileString(string strSection, string strKey, string strVal, string strIniPath);
 		#endregion
 
 		#region "iniファイル読み出し"
@@ -112,20 +112,28 @@ namespace u_ApsSpecEvaluation
 		}
 
 		/// <summary>
-		/// Explicit layout overlays mi, ki and hi at offset 4 so they share storage like a C union;
-		/// type at offset 0 selects which member Windows reads.
+		/// Explicit layout overlays mi, ki and hi at offset 0 so they share storage like a C union.
 		/// </summary>
 		[StructLayout(LayoutKind.Explicit)]
-		public struct INPUT
+		public struct INPUTUNION
 		{
 			[FieldOffset(0)]
-			public int type;
-			[FieldOffset(4)]
 			public MOUSEINPUT mi;
-			[FieldOffset(4)]
+			[FieldOffset(0)]
 			public KEYBDINPUT ki;
-			[FieldOffset(4)]
+			[FieldOffset(0)]
 			public HARDWAREINPUT hi;
+		}
+
+		/// <summary>
+		/// type selects which member Windows reads. Sequential layout puts the union after it at
+		/// the pointer alignment, offset 4 in a 32-bit and 8 in a 64-bit process, as Win32 does.
+		/// </summary>
+		[StructLayout(LayoutKind.Sequential)]
+		public struct INPUT
+		{
+			public int type;
+			public INPUTUNION u;
 		}
 		#endregion
 
@@ -153,7 +161,7 @@ namespace u_ApsSpecEvaluation
 		public static bool WriteFileCalibCoefficient( double[] arydblCoeff )
 		{
 			// Cancelling the dialog returns true, so a true result does not mean a file was
-			// written.
+			// written; a failed write returns false.
 			SaveFileDialog pDlgFile = null;
 			string	strFileName = "";
 			long	lngResult = 0;
@@ -221,8 +229,7 @@ namespace u_ApsSpecEvaluation
 				blnWriteResult = true;
 			}
 
-			// Only the message shown depends on blnWriteResult; the method returns true in both
-			// cases.
+			// blnWriteResult is set when any key failed, and the method then returns false.
 			if( !blnWriteResult )
 			{
 				MessageBox.Show( Properties.Resources.STR_CALIB_COEFF_FILEWRITE_SUCCESS );
@@ -232,7 +239,7 @@ namespace u_ApsSpecEvaluation
 				MessageBox.Show( Properties.Resources.STR_CALIB_COEFF_FILEWRITE_ERROR );
 			}
 
-			return true;
+			return !blnWriteResult;
 		}
 
 		
@@ -243,8 +250,8 @@ namespace u_ApsSpecEvaluation
 		/// <returns>処理結果 True：正常終了 False：異常終了</returns>
 		public static bool ReadFileCalibCoefficient( ref double[] arydblCoeff )
 		{
-			// The read result is false for a null array, a cancelled dialog, or any key that
-			// returns zero characters.
+			// The read result is false for a null array, a cancelled dialog, or any key that is
+			// missing (its default "Error" does not parse) or not a number.
 			OpenFileDialog pFileDlg = null;
 			StringBuilder strBld = null;
 			string	strFileName = "";
@@ -277,8 +284,11 @@ namespace u_ApsSpecEvaluation
 				blnReadResult = true;
 			}
 			// TryParse uses the current culture, so a file written under one decimal separator may
-			// not parse under another.
-			double.TryParse( strBld.ToString(), out arydblCoeff[0] );
+			// not parse under another, and the read then fails.
+			if( !double.TryParse( strBld.ToString(), out arydblCoeff[0] ) )
+			{
+				blnReadResult = true;
+			}
 
 			// 補正係数B1
 			lngResult = GetPrivateProfileString("Setting", "B1", "Error", strBld, 255, strFileName);
@@ -286,7 +296,10 @@ namespace u_ApsSpecEvaluation
 			{
 				blnReadResult = true;
 			}
-			double.TryParse( strBld.ToString(), out arydblCoeff[1] );
+			if( !double.TryParse( strBld.ToString(), out arydblCoeff[1] ) )
+			{
+				blnReadResult = true;
+			}
 
 			// 補正係数B2
 			lngResult = GetPrivateProfileString("Setting", "B2", "Error", strBld, 255, strFileName);
@@ -294,7 +307,10 @@ namespace u_ApsSpecEvaluation
 			{
 				blnReadResult = true;
 			}
-			double.TryParse( strBld.ToString(), out arydblCoeff[2] );
+			if( !double.TryParse( strBld.ToString(), out arydblCoeff[2] ) )
+			{
+				blnReadResult = true;
+			}
 
 			// 補正係数B3
 			lngResult = GetPrivateProfileString("Setting", "B3", "Error", strBld, 255, strFileName);
@@ -302,7 +318,10 @@ namespace u_ApsSpecEvaluation
 			{
 				blnReadResult = true;
 			}
-			double.TryParse( strBld.ToString(), out arydblCoeff[3] );
+			if( !double.TryParse( strBld.ToString(), out arydblCoeff[3] ) )
+			{
+				blnReadResult = true;
+			}
 
 			// 補正係数B4
 			lngResult = GetPrivateProfileString("Setting", "B4", "Error", strBld, 255, strFileName);
@@ -310,7 +329,10 @@ namespace u_ApsSpecEvaluation
 			{
 				blnReadResult = true;
 			}
-			double.TryParse( strBld.ToString(), out arydblCoeff[4] );
+			if( !double.TryParse( strBld.ToString(), out arydblCoeff[4] ) )
+			{
+				blnReadResult = true;
+			}
 
 			// 補正係数B5
 			lngResult = GetPrivateProfileString("Setting", "B5", "Error", strBld, 255, strFileName);
@@ -318,7 +340,10 @@ namespace u_ApsSpecEvaluation
 			{
 				blnReadResult = true;
 			}
-			double.TryParse( strBld.ToString(), out arydblCoeff[5] );
+			if( !double.TryParse( strBld.ToString(), out arydblCoeff[5] ) )
+			{
+				blnReadResult = true;
+			}
 
 			// Every key is read and parsed before the result is checked, so elements that did
 			// parse are already stored even when false is returned.
@@ -610,9 +635,7 @@ namespace u_ApsSpecEvaluation
 		#region "PrintWindowをdllに呼ぶ"
 		public static bool Call_PrintWindow(IntPtr hwnd,ref IntPtr hDC, uint nFlags)
 		{
-			// The nFlags argument is not forwarded; INPUT_MOUSE (0) is passed as the flags
-			// instead.
-			return PrintWindow(hwnd, hDC, INPUT_MOUSE);
+			return PrintWindow(hwnd, hDC, nFlags);
 		}
 
 		#endregion
@@ -634,6 +657,8 @@ namespace u_ApsSpecEvaluation
 			{
 				objBuf =  mb["TotalVisibleMemorySize"];	// 物理メモリサイズ(Kb)
 			}
+			moc.Dispose();
+			mc.Dispose();
 			// The value is in kilobytes; Convert.ToInt32 throws OverflowException above
 			// int.MaxValue (about 2 TB).
 			nRet = Convert.ToInt32(objBuf);
@@ -655,6 +680,8 @@ namespace u_ApsSpecEvaluation
 			{
 				objBuf =  mb["FreePhysicalMemory"]; // 利用可能な物理メモリ( Kb ) 
 			}
+			moc.Dispose();
+			mc.Dispose();
 			nRet = Convert.ToInt32(objBuf);
 
 			return nRet;
@@ -836,15 +863,15 @@ namespace u_ApsSpecEvaluation
 			INPUT input;
         input = new INPUT();
         input.type = INPUT_MOUSE;
-        input.mi = new MOUSEINPUT();
-        input.mi.dwExtraInfo = IntPtr.Zero;
-        input.mi.dx = 0;
-        input.mi.dy = 0;
-        input.mi.time = 0;
-        input.mi.mouseData = 0;
+        input.u.mi = new MOUSEINPUT();
+        input.u.mi.dwExtraInfo = IntPtr.Zero;
+        input.u.mi.dx = 0;
+        input.u.mi.dy = 0;
+        input.u.mi.time = 0;
+        input.u.mi.mouseData = 0;
         // 0x0001 is MOUSEEVENTF_MOVE with dx = dy = 0, a relative move of zero that counts as user
         // input without moving the cursor.
-        input.mi.dwFlags = 0x0001;
+        input.u.mi.dwFlags = 0x0001;
         int size = Marshal.SizeOf(typeof(INPUT));
 			// Returns the number of events inserted, 1 on success and 0 if the input was blocked.
 			return SendInput(1, ref input, size);

@@ -6,3 +6,5 @@ using System.Reflection;
 [assembly: AssemblyVersion("1.0.0.0")]
 // The Version dialog shows this file version.
 [assembly: AssemblyFileVersion("1.0.0.0")]
+// The tests reach the internal graph helpers (CUtility, CRoi).
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Spectrometer.Tests")]

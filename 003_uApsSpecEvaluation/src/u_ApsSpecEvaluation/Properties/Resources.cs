@@ -723,6 +723,12 @@ namespace u_ApsSpecEvaluation.Properties {
             }
         }
         
+        public static string STR_FILE_WRITE_ERROR {
+            get {
+                return ResourceManager.GetString("STR_FILE_WRITE_ERROR", resourceCulture);
+            }
+        }
+        
         public static string STR_FINDDEVICE_MSG {
             get {
                 return ResourceManager.GetString("STR_FINDDEVICE_MSG", resourceCulture);

@@ -36,7 +36,7 @@ namespace MICRO_USB2_CLR_DLL
         /// <summary>
         /// true: the firmware answered and is usable
         /// </summary>
-        public bool m_bFirmCurrupted;
+        public bool m_bFirmUsable;
         public bool m_bBoardType;
 
         public double m_dExposureTime;
@@ -98,7 +98,7 @@ namespace MICRO_USB2_CLR_DLL
             {
                 long.TryParse(astrVer[1], out m_lMinorVersion);
             }
-            m_bFirmCurrupted = true;
+            m_bFirmUsable = true;
             return true;
         }
 

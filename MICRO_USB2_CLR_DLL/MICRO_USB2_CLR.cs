@@ -401,7 +401,7 @@ namespace MICRO_USB2_CLR_DLL
         public long MICRO_USB2_open(long id)
         {
             int deviceNo = 0;
-            string ken = "";
+            string strMutexName = "";
             bool lret = true;
             Usb2Struct.ExposureProperty ExposureProperty = null;
             long nsizeX = 0;
@@ -429,17 +429,17 @@ namespace MICRO_USB2_CLR_DLL
                     return ERR_CAPTURE;
                 }
 
-                ken = string.Format("{0} {1}", "MICRO_USB2_CLR", deviceNo);
+                strMutexName = string.Format("{0} {1}", "MICRO_USB2_CLR", deviceNo);
 
                 try
                 {
                     //デバイスMutex取得を試みる
-                    g_paCamDevice[deviceNo].m_hDevMutex = Mutex.OpenExisting(ken);
+                    g_paCamDevice[deviceNo].m_hDevMutex = Mutex.OpenExisting(strMutexName);
                 }
                 catch (WaitHandleCannotBeOpenedException)
                 {
                     //取得できない場合、未Openと判断
-                    g_paCamDevice[deviceNo].m_hDevMutex = new Mutex(true, ken);
+                    g_paCamDevice[deviceNo].m_hDevMutex = new Mutex(true, strMutexName);
                     lret = false;
                 }
                 if (lret == true)
@@ -582,9 +582,9 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_FIRMUPDATE_ON;
                 }
-                // m_bFirmCurrupted must be true for this call to proceed; false returns
+                // m_bFirmUsable must be true for this call to proceed; false returns
                 // ERR_FIRM_CURRPUTED.
-                if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
+                if (g_paCamDevice[deviceNo].m_bFirmUsable == false)
                 {
                     return ERR_FIRM_CURRPUTED;
                 }
@@ -697,7 +697,7 @@ namespace MICRO_USB2_CLR_DLL
                     return ERR_OTHER;
                 }
 
-                // Unlike most commands here, this one does not check m_bFirmCurrupted, so it also
+                // Unlike most commands here, this one does not check m_bFirmUsable, so it also
                 // runs while that flag is false.
                 char[] cparameter = new char[Usb2Struct.SpectroInformation.GetSize()];
 
@@ -1248,7 +1248,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_FIRMUPDATE_ON;
                 }
-                if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
+                if (g_paCamDevice[deviceNo].m_bFirmUsable == false)
                 {
                     return ERR_FIRM_CURRPUTED;
                 }
@@ -1308,7 +1308,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_FIRMUPDATE_ON;
                 }
-                if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
+                if (g_paCamDevice[deviceNo].m_bFirmUsable == false)
                 {
                     return ERR_FIRM_CURRPUTED;
                 }
@@ -1407,7 +1407,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_FIRMUPDATE_ON;
                 }
-                if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
+                if (g_paCamDevice[deviceNo].m_bFirmUsable == false)
                 {
                     return ERR_FIRM_CURRPUTED;
                 }
@@ -1464,7 +1464,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_FIRMUPDATE_ON;
                 }
-                if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
+                if (g_paCamDevice[deviceNo].m_bFirmUsable == false)
                 {
                     return ERR_FIRM_CURRPUTED;
                 }
@@ -1550,7 +1550,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_FIRMUPDATE_ON;
                 }
-                if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
+                if (g_paCamDevice[deviceNo].m_bFirmUsable == false)
                 {
                     return ERR_FIRM_CURRPUTED;
                 }
@@ -1609,7 +1609,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_FIRMUPDATE_ON;
                 }
-                if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
+                if (g_paCamDevice[deviceNo].m_bFirmUsable == false)
                 {
                     return ERR_FIRM_CURRPUTED;
                 }
@@ -1689,7 +1689,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_FIRMUPDATE_ON;
                 }
-                if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
+                if (g_paCamDevice[deviceNo].m_bFirmUsable == false)
                 {
                     return ERR_FIRM_CURRPUTED;
                 }
@@ -1744,7 +1744,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_FIRMUPDATE_ON;
                 }
-                if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
+                if (g_paCamDevice[deviceNo].m_bFirmUsable == false)
                 {
                     return ERR_FIRM_CURRPUTED;
                 }
@@ -1805,7 +1805,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_FIRMUPDATE_ON;
                 }
-                if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
+                if (g_paCamDevice[deviceNo].m_bFirmUsable == false)
                 {
                     return ERR_FIRM_CURRPUTED;
                 }
@@ -1859,7 +1859,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_FIRMUPDATE_ON;
                 }
-                if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
+                if (g_paCamDevice[deviceNo].m_bFirmUsable == false)
                 {
                     return ERR_FIRM_CURRPUTED;
                 }
@@ -1918,7 +1918,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_FIRMUPDATE_ON;
                 }
-                if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
+                if (g_paCamDevice[deviceNo].m_bFirmUsable == false)
                 {
                     return ERR_FIRM_CURRPUTED;
                 }
@@ -1982,7 +1982,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_FIRMUPDATE_ON;
                 }
-                if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
+                if (g_paCamDevice[deviceNo].m_bFirmUsable == false)
                 {
                     return ERR_FIRM_CURRPUTED;
                 }
@@ -2060,7 +2060,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_FIRMUPDATE_ON;
                 }
-                if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
+                if (g_paCamDevice[deviceNo].m_bFirmUsable == false)
                 {
                     return ERR_FIRM_CURRPUTED;
                 }
@@ -2146,7 +2146,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_FIRMUPDATE_ON;
                 }
-                if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
+                if (g_paCamDevice[deviceNo].m_bFirmUsable == false)
                 {
                     return ERR_FIRM_CURRPUTED;
                 }
@@ -2201,13 +2201,13 @@ namespace MICRO_USB2_CLR_DLL
             int deviceNo = 0;
             ushort wMod = 0;
             ulong comm_size = 0;
-            ushort wretmm = 0;
+            ushort wRetMod = 0;
 
             char[] cMod = null;
             char[] cretmod = null;
 
             ThreadStart ts = null;
-            long lFreqaa = 0;
+            long lFreq = 0;
             long lStartTm = 0;
             bool bStateRtn = false;
             byte[] origin = null;
@@ -2227,7 +2227,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_FIRMUPDATE_ON;
                 }
-                if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
+                if (g_paCamDevice[deviceNo].m_bFirmUsable == false)
                 {
                     return ERR_FIRM_CURRPUTED;
                 }
@@ -2260,17 +2260,17 @@ namespace MICRO_USB2_CLR_DLL
                 cMod[0] = (char)origin[1];
                 cMod[1] = (char)origin[0];
 
-                g_paCamDevice[deviceNo].QueryPerformanceFrequencyWrap(ref lFreqaa);
+                g_paCamDevice[deviceNo].QueryPerformanceFrequencyWrap(ref lFreq);
                 g_paCamDevice[deviceNo].QueryPerformanceCounterWrap(ref lStartTm);
                 //キャプチャーコマンド送信
                 bStateRtn = g_paCamDevice[deviceNo].SentCommand(MICRO_USB2_CAPTURE_START, cMod, 2, ref cretmod, 2, ref comm_size);
 
                 if (bStateRtn == true)
                 {
-                    wretmm = ChngType.AryCharToShort(cretmod);
+                    wRetMod = ChngType.AryCharToShort(cretmod);
                     // Only the reply value 0x0100 starts the capture thread. Any other reply, or a
                     // failed send, clears the capture flag again and returns ERR_OTHER.
-                    if (wretmm == 0x0100)
+                    if (wRetMod == 0x0100)
                     {
                         // The thread reads its serial number from this shared field, not from a
                         // thread argument, so the field must be written before Start.
@@ -2279,7 +2279,7 @@ namespace MICRO_USB2_CLR_DLL
                         ts = new ThreadStart(CaptureThread);
                         g_hCapThread[deviceNo] = new Thread(ts);
 
-                        g_paCamDevice[deviceNo].m_lFreq = lFreqaa;
+                        g_paCamDevice[deviceNo].m_lFreq = lFreq;
                         g_paCamDevice[deviceNo].m_lStartTime = lStartTm;
 
                         // The event is reset before the thread starts and waited on after it. This
@@ -2343,7 +2343,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_FIRMUPDATE_ON;
                 }
-                if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
+                if (g_paCamDevice[deviceNo].m_bFirmUsable == false)
                 {
                     return ERR_FIRM_CURRPUTED;
                 }
@@ -2414,7 +2414,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_FIRMUPDATE_ON;
                 }
-                if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
+                if (g_paCamDevice[deviceNo].m_bFirmUsable == false)
                 {
                     return ERR_FIRM_CURRPUTED;
                 }
@@ -2474,7 +2474,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_FIRMUPDATE_ON;
                 }
-                if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
+                if (g_paCamDevice[deviceNo].m_bFirmUsable == false)
                 {
                     return ERR_FIRM_CURRPUTED;
                 }
@@ -2527,7 +2527,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_FIRMUPDATE_ON;
                 }
-                if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
+                if (g_paCamDevice[deviceNo].m_bFirmUsable == false)
                 {
                     return ERR_FIRM_CURRPUTED;
                 }
@@ -2586,7 +2586,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_FIRMUPDATE_ON;
                 }
-                if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
+                if (g_paCamDevice[deviceNo].m_bFirmUsable == false)
                 {
                     return ERR_FIRM_CURRPUTED;
                 }
@@ -2634,7 +2634,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_FIRMUPDATE_ON;
                 }
-                if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
+                if (g_paCamDevice[deviceNo].m_bFirmUsable == false)
                 {
                     return ERR_FIRM_CURRPUTED;
                 }
@@ -2685,7 +2685,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_FIRMUPDATE_ON;
                 }
-                if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
+                if (g_paCamDevice[deviceNo].m_bFirmUsable == false)
                 {
                     return ERR_FIRM_CURRPUTED;
                 }
@@ -2739,7 +2739,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_FIRMUPDATE_ON;
                 }
-                if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
+                if (g_paCamDevice[deviceNo].m_bFirmUsable == false)
                 {
                     return ERR_FIRM_CURRPUTED;
                 }
@@ -2800,7 +2800,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_FIRMUPDATE_ON;
                 }
-                if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
+                if (g_paCamDevice[deviceNo].m_bFirmUsable == false)
                 {
                     return ERR_FIRM_CURRPUTED;
                 }
@@ -2878,7 +2878,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_FIRMUPDATE_ON;
                 }
-                if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
+                if (g_paCamDevice[deviceNo].m_bFirmUsable == false)
                 {
                     return ERR_FIRM_CURRPUTED;
                 }
@@ -2970,7 +2970,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_FIRMUPDATE_ON;
                 }
-                if (g_paCamDevice[deviceNo].m_bFirmCurrupted == false)
+                if (g_paCamDevice[deviceNo].m_bFirmUsable == false)
                 {
                     return ERR_FIRM_CURRPUTED;
                 }
@@ -3060,7 +3060,7 @@ namespace MICRO_USB2_CLR_DLL
                 }
 
                 // The boot version is read as a fixed 32-byte string. This call also skips the
-                // m_bFirmCurrupted check.
+                // m_bFirmUsable check.
                 char[] cparameter = new char[32];
 
                 if (g_paCamDevice[deviceNo].SentCommand(MICRO_USB2_FIRM_GET_BOOT_VERSION, null, 0, ref cparameter, 32, ref comm_size) != false)
@@ -3120,7 +3120,7 @@ namespace MICRO_USB2_CLR_DLL
             bool bFind = true;
             int i, count2 = 0;
             Usb2Struct.SpectroInformation information = null;
-            string ken = "";
+            string strMutexName = "";
 
             try
             {
@@ -3142,11 +3142,11 @@ namespace MICRO_USB2_CLR_DLL
                     {
                         g_paCamDevice[i] = new CamDevice();
                         bFind = true;
-                        ken = string.Format("{0} {1}", "MICRO_USB2_CLR", i);
+                        strMutexName = string.Format("{0} {1}", "MICRO_USB2_CLR", i);
 
                         try
                         {
-                            g_paCamDevice[i].m_hDevMutex = Mutex.OpenExisting(ken);
+                            g_paCamDevice[i].m_hDevMutex = Mutex.OpenExisting(strMutexName);
                         }
                         catch (WaitHandleCannotBeOpenedException)
                         {

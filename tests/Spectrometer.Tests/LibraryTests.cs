@@ -7,7 +7,7 @@ using Xunit;
 namespace Spectrometer.Tests
 {
     /// <summary>
-    /// The library's public calls (L1..L7) against the simulated spectrometer, joined as the sample does.
+    /// The library's public calls against the simulated spectrometer, joined as the sample does.
     /// </summary>
     public class LibraryTests
     {

@@ -110,7 +110,7 @@ namespace Spectrometer.Tests
     }
 
     /// <summary>
-    /// G2 Monitor, G3 Measure / Dark / Reference, G4 Stop: from the menus of the main window.
+    /// Monitor, Measure / Dark / Reference and Stop: from the menus of the main window.
     /// </summary>
     public class MeasureTests
     {
@@ -225,7 +225,7 @@ namespace Spectrometer.Tests
     }
 
     /// <summary>
-    /// G5 Parameter dialog, opened from the main window's menu.
+    /// The Parameter dialog, opened from the main window's menu.
     /// </summary>
     public class ParameterDialogTests
     {
@@ -318,7 +318,7 @@ namespace Spectrometer.Tests
     }
 
     /// <summary>
-    /// G6 Calc setting: dark subtraction, reference display, ratio and the Gauss fit.
+    /// Calc setting: dark subtraction, reference display, ratio and the Gauss fit.
     /// </summary>
     public class CalcTests
     {
@@ -402,7 +402,7 @@ namespace Spectrometer.Tests
     }
 
     /// <summary>
-    /// G7 the graph window: zoom and scale menus, graph-info panel, X axis, line options, titles,
+    /// The graph window: zoom and scale menus, graph-info panel, X axis, line options, titles,
     /// cursors.
     /// </summary>
     public class GraphWindowTests

@@ -12,8 +12,8 @@ using Xunit;
 namespace Spectrometer.Tests
 {
     /// <summary>
-    /// The program's start, file, view, information, calibration, close and power jobs (G1, G8 to
-    /// G15) through MainForm and ChildForm as the program joins them.
+    /// The program's start, file, view, information, calibration, close and power jobs through MainForm
+    /// and ChildForm as the program joins them.
     /// </summary>
     public class ProgramTests
     {
@@ -98,7 +98,7 @@ namespace Spectrometer.Tests
         }
 
         [Fact]
-        public void G1_Start_OpensTheDeviceAndStopsAtTheRefusedExposureCycle()
+        public void Start_OpensTheDeviceAndStopsAtTheRefusedExposureCycle()
         {
             using (ProgramFixture p = new ProgramFixture())
             {
@@ -117,7 +117,7 @@ namespace Spectrometer.Tests
         }
 
         [Fact]
-        public void G9_G8_SavedCsvAndParameterFile_GiveTheMeasurementBack()
+        public void SavedCsvAndParameterFile_GiveTheMeasurementBack()
         {
             string strCsv = Path.Combine(Path.GetTempPath(), "ProgramTests_" + Guid.NewGuid().ToString("N") + ".csv");
             string strTxt = Path.ChangeExtension(strCsv, ".txt");
@@ -180,7 +180,7 @@ namespace Spectrometer.Tests
         }
 
         [Fact]
-        public void G8_Read_RefusesShortOrMalformedFilesAndShowsTheReadSpectrum()
+        public void Read_RefusesShortOrMalformedFilesAndShowsTheReadSpectrum()
         {
             string strCsv = Path.Combine(Path.GetTempPath(), "ProgramTests_" + Guid.NewGuid().ToString("N"));
             string[] aryTexts = { "h\n1,2,3\n", "h\n1,2,3\n1,2\n", "h\n1,2,3\n1,x,3\n", "h\n400.5,1234.9,1230,1239\n401.0,7.0,7\nextra\n" };
@@ -221,7 +221,7 @@ namespace Spectrometer.Tests
         }
 
         [Fact]
-        public void G10_ViewMenu_TurnsTheStatusBarAndEachToolbarOffAndOn()
+        public void ViewMenu_TurnsTheStatusBarAndEachToolbarOffAndOn()
         {
             using (ProgramFixture p = new ProgramFixture())
             {
@@ -244,7 +244,7 @@ namespace Spectrometer.Tests
         }
 
         [Fact]
-        public void G11_SystemInfo_AppliesThePowerSavingSettingOnOkOnly()
+        public void SystemInfo_AppliesThePowerSavingSettingOnOkOnly()
         {
             const uint ES_AWAKE = 0x80000003u;
             const uint ES_CONTINUOUS = 0x80000000u;
@@ -273,7 +273,7 @@ namespace Spectrometer.Tests
         }
 
         [Fact]
-        public void G12_VersionInfo_ShowsTheProgramAndLibraryFileVersions()
+        public void VersionInfo_ShowsTheProgramAndLibraryFileVersions()
         {
             using (ProgramFixture p = new ProgramFixture())
             {
@@ -286,7 +286,7 @@ namespace Spectrometer.Tests
         }
 
         [Fact]
-        public void G13_ClosingTheGraphWindow_CancelKeepsItOpen_DeviceChoiceWritesTheProgramsCoefficients()
+        public void ClosingTheGraphWindow_CancelKeepsItOpen_DeviceChoiceWritesTheProgramsCoefficients()
         {
             using (ProgramFixture p = new ProgramFixture())
             {
@@ -321,7 +321,7 @@ namespace Spectrometer.Tests
         }
 
         [Fact]
-        public void G14_Close_IsRefusedWhileMeasuring_ThenWritesTheIniAndClosesDeviceAndLibrary()
+        public void Close_IsRefusedWhileMeasuring_ThenWritesTheIniAndClosesDeviceAndLibrary()
         {
             string strKept = File.Exists(IniFile()) ? File.ReadAllText(IniFile()) : null;
             using (ProgramFixture p = new ProgramFixture())
@@ -361,7 +361,7 @@ namespace Spectrometer.Tests
         }
 
         [Fact]
-        public void G14_ReadIniFile_OnlyPixelInAnyCaseChoosesThePixelAxis()
+        public void ReadIniFile_OnlyPixelInAnyCaseChoosesThePixelAxis()
         {
             string strKept = File.Exists(IniFile()) ? File.ReadAllText(IniFile()) : null;
             using (ProgramFixture p = new ProgramFixture())
@@ -386,7 +386,7 @@ namespace Spectrometer.Tests
         }
 
         [Fact]
-        public void G15_PowerEvents_SuspendStopsTheMeasurement_ResumeClosesWithAMessage()
+        public void PowerEvents_SuspendStopsTheMeasurement_ResumeClosesWithAMessage()
         {
             using (ProgramFixture p = new ProgramFixture())
             {

@@ -7,7 +7,7 @@ using Xunit;
 namespace Spectrometer.Tests
 {
     /// <summary>
-    /// The console sample (S1, S2) run as a process under mono.
+    /// The console sample run as a process under mono.
     /// </summary>
     public class SampleTests
     {

@@ -87,7 +87,7 @@ namespace MICRO_USB2_CLR_DLL
             char[] cparameter = new char[Usb2Struct.ModuleInformation.GetSize()];
             ulong comm_size = 0;
 
-            if (SentCommand(MICRO_USB2_GET_MODULE_INFORMATION, null, 0, ref cparameter, (uint)(Usb2Struct.ModuleInformation.GetSize() - 64), ref comm_size) == false)
+            if (SentCommand(MICRO_USB2_GET_MODULE_INFORMATION, null, 0, ref cparameter, (uint)(Usb2Struct.ModuleInformation.GetSize() - COMMON_HEADER_SIZE), ref comm_size) == false)
             {
                 return false;
             }

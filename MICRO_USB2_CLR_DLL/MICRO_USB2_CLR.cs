@@ -402,7 +402,7 @@ namespace MICRO_USB2_CLR_DLL
         {
             int deviceNo = 0;
             string strMutexName = "";
-            bool lret = true;
+            bool bMutexExists = true;
             Usb2Struct.ExposureProperty ExposureProperty = null;
             long nsizeX = 0;
             long nsizeY = 0;
@@ -440,9 +440,9 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     //取得できない場合、未Openと判断
                     g_paCamDevice[deviceNo].m_hDevMutex = new Mutex(true, strMutexName);
-                    lret = false;
+                    bMutexExists = false;
                 }
-                if (lret == true)
+                if (bMutexExists == true)
                 {
                     //他で使用中
                     g_paCamDevice[deviceNo].m_hDevMutex.Close();
@@ -1174,10 +1174,6 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_CAPTURE;
                 }
-                if (g_paCamDevice[deviceNo].m_bCaptureFlag == true)
-                {
-                    return ERR_CAPTURE;
-                }
                 if (string.Compare(strCheck, D_FENRAREL_CHECK, false) != 0)
                 {
                     return ERR_INVALID_HPKCHECK;
@@ -1193,17 +1189,13 @@ namespace MICRO_USB2_CLR_DLL
                     // Any other length returns ERR_OTHER without changing sizeX or sizeY.
                     if (comm_size == 8)
                     {
-                        long lnum;
                         char[] ctemp = new char[4];
 
                         Array.Copy(cparameter, 0, ctemp, 0, 4);
-                        lnum = (long)ChngType.AryCharToLong(ctemp);
-                        sizeX = lnum;
+                        sizeX = ChngType.AryCharToLong(ctemp);
 
                         Array.Copy(cparameter, 4, ctemp, 0, 4);
-                        lnum = (long)ChngType.AryCharToLong(ctemp);
-
-                        sizeY = lnum;
+                        sizeY = ChngType.AryCharToLong(ctemp);
 
                         // The size is cached on the device for use by later captures.
                         g_paCamDevice[deviceNo].SetImageSize(sizeX, sizeY);
@@ -1233,7 +1225,6 @@ namespace MICRO_USB2_CLR_DLL
             long lRtn = ERR_OTHER;
             int deviceNo = 0;
             ulong comm_size = 0;
-            long lmode = 0;
 
             char[] cparameter = null;
 
@@ -1266,8 +1257,7 @@ namespace MICRO_USB2_CLR_DLL
                 //コマンド送信
                 if (g_paCamDevice[deviceNo].SentCommand(MICRO_USB2_GET_CAPTURE_MODE, null, 0, ref cparameter, 4, ref comm_size) != false)
                 {
-                    lmode = (long)ChngType.AryCharToLong(cparameter);
-                    mode = lmode;
+                    mode = ChngType.AryCharToLong(cparameter);
                     lRtn = NOERROR;
                 }
             }
@@ -1392,7 +1382,6 @@ namespace MICRO_USB2_CLR_DLL
             long lRtn = ERR_OTHER;
             int deviceNo = 0;
             ulong comm_size = 0;
-            double outsec = 0;
 
             char[] cparameter = null;
 
@@ -1424,8 +1413,7 @@ namespace MICRO_USB2_CLR_DLL
                 //コマンド送信
                 if (g_paCamDevice[deviceNo].SentCommand(MICRO_USB2_GET_EXPOSURE_TIME, null, 0, ref cparameter, 8, ref comm_size) != false)
                 {
-                    outsec = ChngType.AryCharToDouble(cparameter);
-                    sec = outsec;
+                    sec = ChngType.AryCharToDouble(cparameter);
 
                     lRtn = NOERROR;
                 }
@@ -1450,8 +1438,7 @@ namespace MICRO_USB2_CLR_DLL
             long lRtn = ERR_OTHER;
             int deviceNo = 0;
             ulong comm_size = 0;
-            double dsec = 0;
-            double dsec2 = 0;
+            double dCycle = 0;
 
             try
             {
@@ -1491,12 +1478,11 @@ namespace MICRO_USB2_CLR_DLL
                     // The cycle is always set to the exposure plus 2000. For example, sec = 10
                     // sends an exposure of 10 and a cycle of 2010. The cycle write runs even when
                     // the exposure write failed, and NOERROR is returned if either write succeeds.
-                    dsec2 = sec + 2000;
-                    dsec = sec;
+                    dCycle = sec + 2000;
 
                     char[] cparameter = new char[8];
                     char[] crecieve = new char[8];
-                    cparameter = ChngType.DoubleToAryChar(dsec);
+                    cparameter = ChngType.DoubleToAryChar(sec);
 
 
                     if (g_paCamDevice[deviceNo].SentCommand(MICRO_USB2_SET_EXPOSURE_TIME, cparameter, 8, ref crecieve, 8, ref comm_size) != false)
@@ -1507,11 +1493,11 @@ namespace MICRO_USB2_CLR_DLL
 
                     char[] cparameter2 = new char[8];
                     char[] crecieve2 = new char[8];
-                    cparameter2 = ChngType.DoubleToAryChar(dsec2);
+                    cparameter2 = ChngType.DoubleToAryChar(dCycle);
 
                     if (g_paCamDevice[deviceNo].SentCommand(MICRO_USB2_SET_EXPOSURE_CYCLE, cparameter2, 8, ref crecieve2, 8, ref comm_size) != false)
                     {
-                        g_paCamDevice[deviceNo].m_dExposureCycle = dsec2;
+                        g_paCamDevice[deviceNo].m_dExposureCycle = dCycle;
                         lRtn = NOERROR;
                     }
                 }
@@ -1535,7 +1521,6 @@ namespace MICRO_USB2_CLR_DLL
             long lRtn = ERR_OTHER;
             int deviceNo = 0;
             ulong comm_size = 0;
-            double dsec = 0;
 
             char[] cparameter = null;
 
@@ -1571,8 +1556,7 @@ namespace MICRO_USB2_CLR_DLL
                 //コマンド送信
                 if (g_paCamDevice[deviceNo].SentCommand(MICRO_USB2_GET_EXPOSURE_CYCLE, null, 0, ref cparameter, 8, ref comm_size) != false)
                 {
-                    dsec = ChngType.AryCharToDouble(cparameter);
-                    sec = dsec;
+                    sec = ChngType.AryCharToDouble(cparameter);
                     g_paCamDevice[deviceNo].m_dExposureCycle = sec;
                     lRtn = NOERROR;
                 }
@@ -1674,7 +1658,6 @@ namespace MICRO_USB2_CLR_DLL
             long lRtn = ERR_OTHER;
             int deviceNo = 0;
             ulong comm_size = 0;
-            long lret = 0;
 
             char[] cparameter = null;
 
@@ -1707,8 +1690,7 @@ namespace MICRO_USB2_CLR_DLL
                 //コマンド送信
                 if (g_paCamDevice[deviceNo].SentCommand(MICRO_USB2_GET_TRIGGER_POLARITY, null, 0, ref cparameter, 4, ref comm_size) != false)
                 {
-                    lret = (long)ChngType.AryCharToLong(cparameter);
-                    polarity = lret;
+                    polarity = ChngType.AryCharToLong(cparameter);
                     lRtn = NOERROR;
                 }
             }
@@ -1790,7 +1772,6 @@ namespace MICRO_USB2_CLR_DLL
             long lRtn = ERR_OTHER;
             int deviceNo = 0;
             ulong comm_size = 0;
-            long lret = 0;
 
             char[] cparameter;
 
@@ -1823,8 +1804,7 @@ namespace MICRO_USB2_CLR_DLL
                 //コマンド送信
                 if (g_paCamDevice[deviceNo].SentCommand(MICRO_USB2_GET_TRIGGER_OUTPUT, null, 0, ref cparameter, 4, ref comm_size) != false)
                 {
-                    lret = (long)ChngType.AryCharToLong(cparameter);
-                    output = lret;
+                    output = ChngType.AryCharToLong(cparameter);
                     lRtn = NOERROR;
                 }
             }
@@ -1939,9 +1919,7 @@ namespace MICRO_USB2_CLR_DLL
 
                 if (g_paCamDevice[deviceNo].SentCommand(MICRO_USB2_GET_AD_OFFSET, null, 0, ref cBuffer, 4, ref comm_size) != false)
                 {
-                    long ladout = 0;
-                    ladout = (long)ChngType.AryCharToLong(cBuffer);
-                    offset = ladout;
+                    offset = ChngType.AryCharToLong(cBuffer);
                     g_paCamDevice[deviceNo].m_lADOffset = offset;
 
                     lRtn = NOERROR;
@@ -2042,7 +2020,6 @@ namespace MICRO_USB2_CLR_DLL
             long lRtn = ERR_OTHER;
             int deviceNo = 0;
             ulong comm_size = 0;
-            double dRecieve = 0;
 
             char[] cBuffer = new char[4];
             char[] cBufferAll = new char[48];
@@ -2098,8 +2075,7 @@ namespace MICRO_USB2_CLR_DLL
                     for (int i = 0; i < 6; i++)
                     {
                         Array.Copy(cBufferAll, i * 8, cBufferOne, 0, 8);
-                        dRecieve = ChngType.AryCharToDouble(cBufferOne);
-                        coefficient[i] = dRecieve;
+                        coefficient[i] = ChngType.AryCharToDouble(cBufferOne);
                     }
                     lRtn = NOERROR;
                 }
@@ -2126,9 +2102,8 @@ namespace MICRO_USB2_CLR_DLL
         {
             long lRtn = ERR_OTHER;
             int deviceNo = 0;
-            int temp = 0;
-            int temp2 = 0;
-            ulong wret = 0;
+            int nOffset = 0;
+            ulong comm_size = 0;
 
             char[] cBuffer = new char[4];
             char[] cBuffer2 = new char[4];
@@ -2169,16 +2144,16 @@ namespace MICRO_USB2_CLR_DLL
                 // Only 52 of the 56 buffer bytes are sent.
                 Array.Copy(cBuffer, 0, cBufferAll, 0, 4);
 
-                temp2 = 4;
+                nOffset = 4;
 
-                for (temp = 0; temp < 6; temp++)
+                for (int i = 0; i < 6; i++)
                 {
-                    cBuffer3 = ChngType.DoubleToAryChar(coefficient[temp]);
-                    Array.Copy(cBuffer3, 0, cBufferAll, temp2, 8);
-                    temp2 = temp2 + 8;
+                    cBuffer3 = ChngType.DoubleToAryChar(coefficient[i]);
+                    Array.Copy(cBuffer3, 0, cBufferAll, nOffset, 8);
+                    nOffset = nOffset + 8;
                 }
 
-                if (g_paCamDevice[deviceNo].SentCommand(MICRO_USB2_SET_CALIBRATION_COEFFICIENT, cBufferAll, 52, ref cBuffer2, 4, ref wret) != false)
+                if (g_paCamDevice[deviceNo].SentCommand(MICRO_USB2_SET_CALIBRATION_COEFFICIENT, cBufferAll, 52, ref cBuffer2, 4, ref comm_size) != false)
                 {
                     lRtn = NOERROR;
                 }
@@ -2242,7 +2217,7 @@ namespace MICRO_USB2_CLR_DLL
 
                 // Each capture holds one frame, and the image buffer is sized for one frame.
                 g_paCamDevice[deviceNo].m_nDataCount = CAPTURE_SHOT;
-                g_paCamDevice[deviceNo].AlocImageBuffer(1);
+                g_paCamDevice[deviceNo].AlocImageBuffer(CAPTURE_SHOT);
 
                 g_paCamDevice[deviceNo].m_nCaptureFrame = CAPTURE_SHOT;
                 // The capture flag is raised before the start command is sent. From here on, the
@@ -2399,7 +2374,7 @@ namespace MICRO_USB2_CLR_DLL
         {
             long lRtn = ERR_OTHER;
             int deviceNo = 0;
-            long bCurrentFrameNo = 0;
+            long lCurrentFrameNo = 0;
             long lSpanTime = 0;
             long lStartTime = 0;
 
@@ -2428,13 +2403,13 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     return ERR_CAPTURE_ABORT;
                 }
-                if (g_paCamDevice[deviceNo].GetCaptureStatus(ref bCurrentFrameNo, ref lSpanTime, ref lStartTime) == false)
+                if (g_paCamDevice[deviceNo].GetCaptureStatus(ref lCurrentFrameNo, ref lSpanTime, ref lStartTime) == false)
                 {
                     return ERR_NOT_CAPTURING;
                 }
                 // A frame number above 0 means the single frame is complete. DONE_CAPTURING is 0,
                 // the same value as NOERROR.
-                if (bCurrentFrameNo > 0)
+                if (lCurrentFrameNo > 0)
                 {
                     lRtn = DONE_CAPTURING;
                 }
@@ -2724,7 +2699,6 @@ namespace MICRO_USB2_CLR_DLL
             long lRtn = ERR_OTHER;
             int deviceNo = 0;
             ulong comm_size = 0;
-            long lret = 0;
 
             char[] cparameter = null;
 
@@ -2759,8 +2733,7 @@ namespace MICRO_USB2_CLR_DLL
 
                 if (g_paCamDevice[deviceNo].SentCommand(MICRO_USB2_GET_AD_MODE, null, 0, ref cparameter, 4, ref comm_size) != false)
                 {
-                    lret = (long)ChngType.AryCharToLong(cparameter);
-                    ADMode = lret;
+                    ADMode = ChngType.AryCharToLong(cparameter);
 
                     g_paCamDevice[deviceNo].m_lADMode = ADMode;
 
@@ -2832,7 +2805,7 @@ namespace MICRO_USB2_CLR_DLL
                 {
                     // The value stored here is decoded from the sent parameter, not from the
                     // device reply.
-                    ADMode = (long)ChngType.AryCharToLong(cparameter);
+                    ADMode = ChngType.AryCharToLong(cparameter);
                     g_paCamDevice[deviceNo].m_lADMode = ADMode;
                     lRtn = NOERROR;
                 }
@@ -2898,7 +2871,7 @@ namespace MICRO_USB2_CLR_DLL
                 // The request holds two 16-bit values: the start address and a count of 16-bit
                 // words. For example, length 8 requests 4 words. An odd length is rounded down, so
                 // length 5 also requests only 2 words.
-                wBuffer[0] = (UInt16)address;
+                wBuffer[0] = address;
                 wBuffer[1] = (UInt16)(length / 2);
 
                 char[] cparameter = new char[4];
@@ -2906,7 +2879,7 @@ namespace MICRO_USB2_CLR_DLL
 
                 if (cBuffer != null)
                 {
-                    if (g_paCamDevice[deviceNo].SentCommand(MICRO_USB2_READ_EEPROM, cparameter, 4, ref cBuffer, (uint)length, ref comm_size) != false)
+                    if (g_paCamDevice[deviceNo].SentCommand(MICRO_USB2_READ_EEPROM, cparameter, 4, ref cBuffer, length, ref comm_size) != false)
                     {
 
                         for (i = 0; i < length; i++)
@@ -3083,19 +3056,19 @@ namespace MICRO_USB2_CLR_DLL
         /// </summary>
         internal void DeleteObject()
         {
-            int deviceCount = 0;
+            int deviceNo = 0;
             try
             {
-                for (deviceCount = 0; deviceCount < MAX_CAMERA_DEVICE; deviceCount++)
+                for (deviceNo = 0; deviceNo < MAX_CAMERA_DEVICE; deviceNo++)
                 {
-                    if (g_paCamDevice[deviceCount] != null)
+                    if (g_paCamDevice[deviceNo] != null)
                     {
                         // Every occupied slot is closed and cleared. Open state and the named
                         // mutexes are not touched here, so the callers check g_bOpen first.
-                        g_paCamDevice[deviceCount].winusb.WinUSB_close();
-                        g_paCamDevice[deviceCount] = null;
-                        g_alSerialNo[deviceCount] = MAXULONG;
-                        g_alDeviceNo[deviceCount] = MAXULONG;
+                        g_paCamDevice[deviceNo].winusb.WinUSB_close();
+                        g_paCamDevice[deviceNo] = null;
+                        g_alSerialNo[deviceNo] = MAXULONG;
+                        g_alDeviceNo[deviceNo] = MAXULONG;
                     }
                 }
                 usbDevices = null;
@@ -3118,7 +3091,7 @@ namespace MICRO_USB2_CLR_DLL
         {
             bool bRtn = false;//正常終了フラグ
             bool bFind = true;
-            int i, count2 = 0;
+            int i, nDeviceCount = 0;
             Usb2Struct.SpectroInformation information = null;
             string strMutexName = "";
 
@@ -3134,11 +3107,11 @@ namespace MICRO_USB2_CLR_DLL
                 //UsbDeviceクラスを生成
                 usbDevices = new UsbDevice();
                 //検索メソッドを呼ぶ・見つかったデバイスの数はカメラカウントに格納していく
-                count2 = usbDevices.getDeviceList();
+                nDeviceCount = usbDevices.getDeviceList();
                 //見つかったデバイスの数が0以上だったら動く
-                if (count2 > 0)
+                if (nDeviceCount > 0)
                 {
-                    for (i = 0; i < count2; i++)
+                    for (i = 0; i < nDeviceCount; i++)
                     {
                         g_paCamDevice[i] = new CamDevice();
                         bFind = true;
@@ -3160,8 +3133,7 @@ namespace MICRO_USB2_CLR_DLL
                             g_paCamDevice[i].winusb.WinUSB_init();
                             //USB関係の処理
                             g_paCamDevice[i].m_USBRMVCHK = new USBRemovableCheck();
-                            string devicepath = g_paCamDevice[i].winusb.m_devicePath;
-                            g_paCamDevice[i].m_USBRMVCHK.SetDevicePath(devicepath);
+                            g_paCamDevice[i].m_USBRMVCHK.SetDevicePath(g_paCamDevice[i].winusb.m_devicePath);
 
                             // The serial number and slot number must be stored before the
                             // MICRO_USB2_get* calls below, because those calls find the device
@@ -3219,7 +3191,7 @@ namespace MICRO_USB2_CLR_DLL
                     }
                 }
                 //USBカメラ連結状態をcoounterにセットする
-                rnCameraCount = count2;
+                rnCameraCount = nDeviceCount;
             }
             catch (Exception)
             {
@@ -3488,8 +3460,7 @@ namespace MICRO_USB2_CLR_DLL
                 cInst = "FW".ToCharArray();
 
                 GetPrivateProfileString(cszModelName, cInst, cszModelName, pszDeviceModelName, dwBufferSize, stIniPath.ToCharArray());
-                string sttemp = new string(pszDeviceModelName, 0, (int)MAX_PATH);
-                pszFirmModelName = sttemp;
+                pszFirmModelName = new string(pszDeviceModelName, 0, (int)MAX_PATH);
 
             }
             catch (Exception)

@@ -778,7 +778,7 @@ namespace u_ApsSpecEvaluation
 		}
 
 		//-----------------------------------------------------------------------
-		private void MdiClient_MdiChildActivate(object sender, System.EventArgs e)
+		private void MainForm_MdiChildActivate(object sender, System.EventArgs e)
 		{
 			ChangeChildFormColor();
 		}
@@ -830,7 +830,7 @@ namespace u_ApsSpecEvaluation
 
 			m_pCommUSB = new CommUSB();
 			lRet = m_pCommUSB.CommUSBInitialize();
-			if( lRet != 0 ) { return false; }
+			if( lRet != (long)UsbErr.SUCCESS ) { return false; }
 
 			// This must exist before ReadIniFile, which writes m_bSaveWaveLength into it.
 			m_pCommonData	= new CommonData();
@@ -854,7 +854,7 @@ namespace u_ApsSpecEvaluation
 			// application therefore lives exactly as long as its single device window.
 			m_objMdiClient.ControlRemoved += new ControlEventHandler(MdiClient_ControlRemoved);
 
-			MdiChildActivate += new EventHandler(MdiClient_MdiChildActivate);
+			MdiChildActivate += new EventHandler(MainForm_MdiChildActivate);
 			ChangeEnableMenu(0);
 
 			SetStatusBarValue(DataType.NONE, 0, 0);
@@ -1024,7 +1024,6 @@ namespace u_ApsSpecEvaluation
 			int						nCammaS			= 0;
 			int						nCammaE			= 0;
 			int						nCount			= 0;
-			ushort					usValue			= 0;
 			double					dblValue		= 0;
 
 			try
@@ -1046,7 +1045,7 @@ namespace u_ApsSpecEvaluation
 				// ("Pixel,Average,1,2,..." or "Wavelength[nm],Average,...").
 				strLine		= pStreamReader.ReadLine();
 
-				for (nPixel = 0; nPixel < (int)usPixelCount; nPixel++)
+				for (nPixel = 0; nPixel < usPixelCount; nPixel++)
 				{
 					// The file must hold at least usPixelCount data lines after the header, or the
 					// whole read fails. Any lines past the device's pixel count are ignored.
@@ -1078,10 +1077,7 @@ namespace u_ApsSpecEvaluation
 
 					// The cast to ushort drops the fraction, so an average of 1234.5 is stored as
 					// 1234. The caller gets only integer counts back, not the exact saved average.
-					usValue		= (ushort)dblValue;
-					pusAryData[nPixel]		= usValue;
-
-					usValue = 0;
+					pusAryData[nPixel]		= (ushort)dblValue;
 				}
 			} 
 			catch (Exception)
@@ -1126,7 +1122,7 @@ namespace u_ApsSpecEvaluation
 			FileDialog			fileDialog = null;
 			EEPROMData			pEEPROMData = null;
 			string				strHeadLine = "";
-			bool				bFileDispWave = false;
+			bool				bDispWave = false;
 			bool				bSaved = true;
 
 			//未測定時
@@ -1134,7 +1130,7 @@ namespace u_ApsSpecEvaluation
 
 			pDataManager = m_ChildForm.GetDataManager();
 			pEEPROMData = pDataManager.GetEEPROMData();
-			bFileDispWave = pDataManager.GetIsDispWaveLength();
+			bDispWave = pDataManager.GetIsDispWaveLength();
 			
 			pImageData = pDataManager.GetImageData();
 
@@ -1151,7 +1147,7 @@ namespace u_ApsSpecEvaluation
 
 			pSaveSettingDlg = new SaveSettingDlg();
 			pSaveSettingDlg.SetTitle(strHeadLine);
-			pSaveSettingDlg.Initialize(bDark, bRef, m_pCommonData.m_bSaveWaveLength, bFileDispWave);
+			pSaveSettingDlg.Initialize(bDark, bRef, m_pCommonData.m_bSaveWaveLength, bDispWave);
 			eDiaRet = pSaveSettingDlg.ShowDialog();
 
 			if (DialogResult.OK != eDiaRet) { return; }
@@ -1235,16 +1231,12 @@ namespace u_ApsSpecEvaluation
 				strHed = pEEPROMData.m_stSpecInfo.unit.Substring(0, 8);
 				strHed +="\r\n";
 				strData = string.Format("UnitID = {0}", strHed);
-				strHed = "";
-				strData += strHed;
 
 				// The serial number is cut to its first 8 characters, so a shorter string makes
 				// the whole save return false.
 				strHed = pEEPROMData.m_stModuleInfo.serial.Substring(0, 8);
 				strHed += "\r\n";
 				strData += string.Format("SerialNo = {0}", strHed);
-				strHed = "";
-				strData += strHed;
 
 				// The date is the MEASURE data date. For data loaded from a file, this is that
 				// file's creation time.
@@ -1360,7 +1352,6 @@ namespace u_ApsSpecEvaluation
 			string						strData = "";
 			string						strValue = "";
 			string						strTemp = "";
-			string						strXAxis = "";
 			string						strHead = "";
 			ImageData					pImageData = null;
 			EEPROMData					pEEPROMData = null;
@@ -1422,9 +1413,7 @@ namespace u_ApsSpecEvaluation
 					{
 						// Wavelengths are written with three decimals and pixels as plain
 						// integers. The matching header is chosen above from the same bWave flag.
-						strXAxis = String.Format("{0:F3}", (double)aryXaxisWave[nPixel]);
-						strData = strData + strXAxis + ",";
-						strXAxis = "";
+						strData = strData + String.Format("{0:F3}", (double)aryXaxisWave[nPixel]) + ",";
 					}
 
 					for (nAry = 0; nAry < nCount; nAry++)
@@ -1970,17 +1959,17 @@ namespace u_ApsSpecEvaluation
 		public bool	OpenDevice()
 		{
 			long						lRet = 1;
-			bool						bRet = true;
+			bool						bWavelength = true;
 
 			//USBデバイスのオープン
 			lRet = m_pCommUSB.Open();
-			if (lRet != 0) { return false; }
+			if (lRet != (long)UsbErr.SUCCESS) { return false; }
 
 			DataManager pDataManager = new DataManager();
 
-			// bRet is still true here, so the graph always starts with a wavelength x axis. A failed
+			// bWavelength is true, so the graph always starts with a wavelength x axis. A failed
 			// device read closes the device again and opens no device window.
-			if (!InitializeDataManager(ref pDataManager, bRet)) { m_pCommUSB.Close(); return false; }
+			if (!InitializeDataManager(ref pDataManager, bWavelength)) { m_pCommUSB.Close(); return false; }
 
 			//子ウィドウを開く
 			m_ChildForm = new ChildForm();
@@ -2017,55 +2006,55 @@ namespace u_ApsSpecEvaluation
 			GraphSetting		pGraphSetting	= new GraphSetting();
 			bool				bDispWave		= false;
 			CalibCoeffStartDlg	pCalibDlg		= null;
-			double[]			pAryDbl			= null;
+			double[]			arydblCalibValue			= null;
 
 			// Each device query returns 0 on success. The first failure returns false and leaves
 			// the DataManager unfilled.
 			lRet = m_pCommUSB.GetModuleInformation(ref pEepromData.m_stModuleInfo);
-			if (lRet != 0) { return false; }
+			if (lRet != (long)UsbErr.SUCCESS) { return false; }
 
 			lRet = m_pCommUSB.GetSpectroInformation(ref pEepromData.m_stSpecInfo);
-			if (lRet != 0) { return false; }
+			if (lRet != (long)UsbErr.SUCCESS) { return false; }
 
 			lRet = m_pCommUSB.GetModuleProperty(ref pEepromData.m_stModuleProperty);
-			if (lRet != 0) { return false; }
+			if (lRet != (long)UsbErr.SUCCESS) { return false; }
 
 			// The module's pixel count is narrowed to ushort. It sets the size of every spectrum
 			// buffer and file row count in this form.
 			pEepromData.m_usPixelSize = (ushort)pEepromData.m_stModuleProperty.pixel;
 
 			lRet = m_pCommUSB.GetExposureProperty(ref pEepromData.m_stExpProperty);
-			if (lRet != 0) { return false; }
+			if (lRet != (long)UsbErr.SUCCESS) { return false; }
 
 			lRet = m_pCommUSB.GetCalibrationCoefficient(0, pEepromData.m_arydblCalibValue);
-			if (lRet != 0) { return false; }
+			if (lRet != (long)UsbErr.SUCCESS) { return false; }
 
 			lRet = m_pCommUSB.GetExposureTime(ref pParameterData.m_dblExposureTime);
-			if (lRet != 0) { return false; }
+			if (lRet != (long)UsbErr.SUCCESS) { return false; }
 
 			lRet = m_pCommUSB.GetExposureCycle(ref pParameterData.m_dblExposureCycle);
-			if (lRet != 0) { return false; }
+			if (lRet != (long)UsbErr.SUCCESS) { return false; }
 
 			lRet = m_pCommUSB.GetCaptureMode(ref pParameterData.m_lCaputureMode);
-			if (lRet != 0) { return false; }
+			if (lRet != (long)UsbErr.SUCCESS) { return false; }
 
 			lRet = m_pCommUSB.GetTriggerPolarity(ref pParameterData.m_lTriggerPolarity);
-			if (lRet != 0) { return false; }
+			if (lRet != (long)UsbErr.SUCCESS) { return false; }
 
 			lRet = m_pCommUSB.GetTriggerOutput(ref pParameterData.m_lTriggerOutput);
-			if (lRet != 0) { return false; }
+			if (lRet != (long)UsbErr.SUCCESS) { return false; }
 
 			//波長校正係数の入力
-			pAryDbl = pEepromData.m_arydblCalibValue;
+			arydblCalibValue = pEepromData.m_arydblCalibValue;
 
 			pCalibDlg = new CalibCoeffStartDlg();
-			pCalibDlg.Initialize(ref m_pCommUSB, pAryDbl);
+			pCalibDlg.Initialize(ref m_pCommUSB, arydblCalibValue);
 			// The calibration dialog is modal and its result is not checked. The values it returns
 			// are used whether it was confirmed or not.
 			pCalibDlg.ShowDialog();
-			pAryDbl = pCalibDlg.GetCalibValue();
+			arydblCalibValue = pCalibDlg.GetCalibValue();
 
-			bDispWave = Utility.CheckWaveLength(pAryDbl);
+			bDispWave = Utility.CheckWaveLength(arydblCalibValue);
 
 			if (bWavelength)
 			{
@@ -2096,7 +2085,7 @@ namespace u_ApsSpecEvaluation
 			pDataManager.SetIsDispWaveLength(bDispWave);
 			// The device's stored coefficients stay in EEPROMData. The values returned by the
 			// dialog are kept separately as the application calibration.
-			pDataManager.SetAPLCalibValue(pAryDbl);
+			pDataManager.SetAPLCalibValue(arydblCalibValue);
 
 			return true;
 		}
@@ -2131,7 +2120,7 @@ namespace u_ApsSpecEvaluation
 
 			// Only the active child gets the active graph colours. Any other activation shows the
 			// device window's graph as inactive.
-			if (childForm == (Form)m_ChildForm)	
+			if (childForm == m_ChildForm)	
 			{
 				m_ChildForm.ChangeGraphColor(true);
 			}

@@ -359,7 +359,6 @@ namespace u_ApsSpecEvaluation
                     // Starting a reference measurement clears the reference display and ratio
                     // flags.
                     objCalcSetting.m_bDispRefData = false;
-                    objCalcSetting.m_bDispRefData = false;
                     objCalcSetting.m_bRatioRefData = false;
                     break;
                 default:
@@ -554,7 +553,7 @@ namespace u_ApsSpecEvaluation
 
                         for (nCount = 0; nCount < usPixelSize; nCount++)
                         {
-                            aryYRefCalcData.Add((double)adbReferenceData[nCount]);
+                            aryYRefCalcData.Add(adbReferenceData[nCount]);
                         }
 
                         cGraph.ShowGraph(m_nRefGraphID, true);
@@ -600,10 +599,10 @@ namespace u_ApsSpecEvaluation
             double dblAPLGaussPeak = 0;
             double dblAPLGaussCenter = 0;
 
-            double dblMinBorder;
-            double dblMaxBorder;
+            double dblCursor1X;
+            double dblCursor2X;
 
-            double dblDivideStrage = 0;
+            double dblNearestValue = 0;
             int nMinIndex;
             int nMaxIndex;
             int nTemp;
@@ -623,12 +622,12 @@ namespace u_ApsSpecEvaluation
 
             // The cursor positions are in the units of the current X axis, which must match the
             // pXData passed in.
-            dblMinBorder = cGraph.GetCursorData(m_nXCusor1, CCursor.VecType.Vertical);
-            dblMaxBorder = cGraph.GetCursorData(m_nXCusor2, CCursor.VecType.Vertical);
+            dblCursor1X = cGraph.GetCursorData(m_nXCusor1, CCursor.VecType.Vertical);
+            dblCursor2X = cGraph.GetCursorData(m_nXCusor2, CCursor.VecType.Vertical);
 
-            nMinIndex = Utility.GetNearestIndexFromValue(ref aryXData, usPixelCount, dblMinBorder, ref dblDivideStrage);
+            nMinIndex = Utility.GetNearestIndexFromValue(ref aryXData, usPixelCount, dblCursor1X, ref dblNearestValue);
 
-            nMaxIndex = Utility.GetNearestIndexFromValue(ref aryXData,usPixelCount, dblMaxBorder, ref dblDivideStrage);
+            nMaxIndex = Utility.GetNearestIndexFromValue(ref aryXData,usPixelCount, dblCursor2X, ref dblNearestValue);
 
             // An index of -1 means no match. The method returns before anything is allocated or
             // displayed.
@@ -697,8 +696,8 @@ namespace u_ApsSpecEvaluation
                     var ayrYGaussData = new ArrayList();
                     for (int i = 0; i < nIndex; ++i)
                     {
-                        arySetXGaussData.Add((double)data[0][i]);
-                        ayrYGaussData.Add((double)data[1][i]);
+                        arySetXGaussData.Add(data[0][i]);
+                        ayrYGaussData.Add(data[1][i]);
                     }
 
                     //ガウスフィッティンググラフを更新
@@ -810,7 +809,7 @@ namespace u_ApsSpecEvaluation
             for (nCount = 0; nCount < usPixelSize; nCount++)
             {
                 //元データをそのままyデータに
-                arydblCalcData[nCount] = (double)aryusData[nCount];
+                arydblCalcData[nCount] = aryusData[nCount];
             }
 
             //演算しない場合
@@ -909,7 +908,6 @@ namespace u_ApsSpecEvaluation
             ImageData objImageData = null;
             EEPROMData objEEPROMData = null;
             String strCaption = "";
-            string strMessage = "";
             String strUnit = "";
             String strSeries = "";
 
@@ -936,10 +934,8 @@ namespace u_ApsSpecEvaluation
 
             strCaption = (strSeries + "(" + strUnit + ")");
             
-            strMessage = Properties.Resources.STR_MEASURING_ENDMSG;
-
             // The last argument is the timeout passed to AutoClosingMessageBox.
-            AutoClosingMessageBox.Show(strMessage, strCaption, 1000);
+            AutoClosingMessageBox.Show(Properties.Resources.STR_MEASURING_ENDMSG, strCaption, 1000);
         }
 
         /// <summary>
@@ -1261,10 +1257,7 @@ namespace u_ApsSpecEvaluation
         /// </summary>
         public void CheckIsDispWaveLength()
         {
-            Boolean bIsDispWavelength = false;
-            bIsDispWavelength= m_pDataManager.GetIsDispWaveLength();
-
-            if (!bIsDispWavelength)
+            if (!m_pDataManager.GetIsDispWaveLength())
             {
                 rbtnXWavelength.Enabled = false;
                 rbtnXPixel.Checked = true;
@@ -1279,7 +1272,6 @@ namespace u_ApsSpecEvaluation
             EEPROMData objEEPROMData;
             String strSeriesName = "";
             String strUnit = "";
-            String strHeaderTitle = "";
 
             objEEPROMData = m_pDataManager.GetEEPROMData();
 
@@ -1287,9 +1279,7 @@ namespace u_ApsSpecEvaluation
 
             strSeriesName = Utility.GetSeriesName(strUnit);
 
-            strHeaderTitle = strSeriesName + "(" + strUnit + ")";
-
-            this.Text = strHeaderTitle;
+            this.Text = strSeriesName + "(" + strUnit + ")";
         }
 
         /// <summary>
@@ -1532,26 +1522,26 @@ namespace u_ApsSpecEvaluation
             ArrayList aryXData = new ArrayList();
             ArrayList aryWaveXData = new ArrayList();
 
-            double dblMinBorder;
-            double dblMaxBorder;
-            double dblMinData = 0;
+            double dblCursor1X;
+            double dblCursor2X;
+            double dblNearestValue = 0;
 
-            int nMinIndex;
-            int nMaxIndex;
+            int nCursor1Index;
+            int nCursor2Index;
 
             ushort usPixelSize;
 
             objGraphSetting = m_pDataManager.GetGraphSetting();
             objCalcSetting = m_pDataManager.GetCalcSetting();
             objEEPROMData = m_pDataManager.GetEEPROMData();
-            usPixelSize = (ushort)objEEPROMData.m_usPixelSize;
+            usPixelSize = objEEPROMData.m_usPixelSize;
 
             objImageData = m_pDataManager.GetImageData();
             objImageData.GetXaxisData(ref aryXData, ref aryWaveXData);
  
             // These are still in the units of the axis being left.
-            dblMinBorder = cGraph.GetCursorData(m_nXCusor1, CCursor.VecType.Vertical);
-            dblMaxBorder = cGraph.GetCursorData(m_nXCusor2, CCursor.VecType.Vertical);
+            dblCursor1X = cGraph.GetCursorData(m_nXCusor1, CCursor.VecType.Vertical);
+            dblCursor2X = cGraph.GetCursorData(m_nXCusor2, CCursor.VecType.Vertical);
 
             //ピクセルのチェック
             if (rbtnXWavelength.Checked)
@@ -1570,12 +1560,12 @@ namespace u_ApsSpecEvaluation
                 }
 
                 //カーソルの設定
-                nMinIndex = Utility.GetNearestIndexFromValue(ref aryXData, usPixelSize , dblMinBorder, ref dblMinData);
-                nMaxIndex = Utility.GetNearestIndexFromValue(ref aryXData, usPixelSize , dblMaxBorder, ref dblMinData);
+                nCursor1Index = Utility.GetNearestIndexFromValue(ref aryXData, usPixelSize , dblCursor1X, ref dblNearestValue);
+                nCursor2Index = Utility.GetNearestIndexFromValue(ref aryXData, usPixelSize , dblCursor2X, ref dblNearestValue);
 
                 cGraph.SetScale(CGraph.AxisType.X, CGraph.ScaleType.Fix, (double)aryWaveXData[0], (double)aryWaveXData[aryWaveXData.Count - 1]);
-                cGraph.SetCursorData(m_nXCusor1, (double)aryWaveXData[nMinIndex], CCursor.VecType.Vertical);
-                cGraph.SetCursorData(m_nXCusor2, (double)aryWaveXData[nMaxIndex], CCursor.VecType.Vertical);
+                cGraph.SetCursorData(m_nXCusor1, (double)aryWaveXData[nCursor1Index], CCursor.VecType.Vertical);
+                cGraph.SetCursorData(m_nXCusor2, (double)aryWaveXData[nCursor2Index], CCursor.VecType.Vertical);
             }
             else
             {
@@ -1591,12 +1581,12 @@ namespace u_ApsSpecEvaluation
                 }
                 
                 //カーソルの設定
-                nMinIndex = Utility.GetNearestIndexFromValue(ref aryWaveXData, usPixelSize, dblMinBorder, ref dblMinData);
-                nMaxIndex = Utility.GetNearestIndexFromValue(ref aryWaveXData, usPixelSize, dblMaxBorder, ref dblMinData);
+                nCursor1Index = Utility.GetNearestIndexFromValue(ref aryWaveXData, usPixelSize, dblCursor1X, ref dblNearestValue);
+                nCursor2Index = Utility.GetNearestIndexFromValue(ref aryWaveXData, usPixelSize, dblCursor2X, ref dblNearestValue);
 
                 cGraph.SetScale(CGraph.AxisType.X, CGraph.ScaleType.Fix, (double)aryXData[0], (double)aryXData[aryXData.Count - 1]);
-                cGraph.SetCursorData(m_nXCusor1, (double)aryXData[nMinIndex], CCursor.VecType.Vertical);
-                cGraph.SetCursorData(m_nXCusor2, (double)aryXData[nMaxIndex], CCursor.VecType.Vertical);
+                cGraph.SetCursorData(m_nXCusor1, (double)aryXData[nCursor1Index], CCursor.VecType.Vertical);
+                cGraph.SetCursorData(m_nXCusor2, (double)aryXData[nCursor2Index], CCursor.VecType.Vertical);
             }
 
             m_pDataManager.SetGraphSetting(objGraphSetting);
@@ -1804,7 +1794,7 @@ namespace u_ApsSpecEvaluation
 
                         for (nCount = 0; nCount < usPixelSize; nCount++)
                         {
-                            aryYRefCalcData.Add((double)adbReferenceData[nCount]);
+                            aryYRefCalcData.Add(adbReferenceData[nCount]);
                         }
                         cGraph.ShowGraph(m_nRefGraphID, true);
 
@@ -1961,7 +1951,6 @@ namespace u_ApsSpecEvaluation
             int nSelectLineIndex = 0;
             LineData objLineData = null;
 
-            Color coBackColor = Color.Black;
             Color coNewColor = Color.Black;
 
             objGraphSetting = m_pDataManager.GetGraphSetting();
@@ -1970,9 +1959,7 @@ namespace u_ApsSpecEvaluation
             objLineData = objGraphSetting.m_aryLineData[nSelectLineIndex];
 
             // The dialog opens on the current swatch color.
-            coBackColor = edtColor.BackColor;
-
-            m_ColorDlg.Color = coBackColor;
+            m_ColorDlg.Color = edtColor.BackColor;
             // Cancel leaves the line unchanged.
             if (m_ColorDlg.ShowDialog() != DialogResult.OK)
             {
@@ -2073,15 +2060,15 @@ namespace u_ApsSpecEvaluation
             double dblAverage;
             double dblYMaxVal;
             double dblYMinVal;
-            double dblDisp = 0;
+            double dblNearestValue = 0;
             double dblStandDeviation = 0;
 
             int nMinXIndex;
             int nMaxXIndex;
             int nCount;
             int nGraphCount;
-            double[] arydblXIndex = null;
-            double[] arydblYIndex = null;
+            double[] arydblXValue = null;
+            double[] arydblYValue = null;
 
             GraphSetting objGraphSetting = null;
             EEPROMData objEEPROMData = null;
@@ -2153,21 +2140,21 @@ namespace u_ApsSpecEvaluation
             objImageData.GetDispData(ref aryYData);
 
             //描画範囲のデータからカーソル間の最大値, 最小値,平均，標準偏差を算出する
-            arydblXIndex = new double[usPixelSize];
-            arydblYIndex = new double[usPixelSize];
+            arydblXValue = new double[usPixelSize];
+            arydblYValue = new double[usPixelSize];
         
             for (nGraphCount = 0; nGraphCount < usPixelSize; nGraphCount++)
             {
-                arydblXIndex[nGraphCount] = (double)aryXData[nGraphCount];
-                arydblYIndex[nGraphCount] = (double)aryYData[nGraphCount];
+                arydblXValue[nGraphCount] = (double)aryXData[nGraphCount];
+                arydblYValue[nGraphCount] = (double)aryYData[nGraphCount];
             }
 
             //カーソル間のピクセル数を取得
-            nMinXIndex = Utility.GetNearestIndexFromValue(ref arydblXIndex, usPixelSize, dblCursor1X, ref dblDisp);
-            nMaxXIndex = Utility.GetNearestIndexFromValue(ref arydblXIndex, usPixelSize, dblCursor2X, ref dblDisp);
+            nMinXIndex = Utility.GetNearestIndexFromValue(ref arydblXValue, usPixelSize, dblCursor1X, ref dblNearestValue);
+            nMaxXIndex = Utility.GetNearestIndexFromValue(ref arydblXValue, usPixelSize, dblCursor2X, ref dblNearestValue);
 
-            Utility.GetNearestIndexFromValue(ref arydblYIndex, usPixelSize, dblCursor1Y, ref dblDisp);
-            Utility.GetNearestIndexFromValue(ref arydblYIndex, usPixelSize, dblCursor2Y, ref dblDisp);
+            Utility.GetNearestIndexFromValue(ref arydblYValue, usPixelSize, dblCursor1Y, ref dblNearestValue);
+            Utility.GetNearestIndexFromValue(ref arydblYValue, usPixelSize, dblCursor2Y, ref dblNearestValue);
 
             // The range is inclusive. Example: indexes 10 to 14 with Y values 2, 4, 4, 4, 6 give
             // n=5, mean 4 and SD √1.6 ≈ 1.26.

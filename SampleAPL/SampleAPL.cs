@@ -16,10 +16,8 @@ internal partial class Module1
 	internal static int Main(string[] args)
 	{
 		Console.WriteLine("Caltetix Minispectrometer Sample Application");
-		MICRO_USB2_CLR g_objUSB2;
-		g_objUSB2 = new MICRO_USB2_CLR();
 		// The process exit code is 0 only when StartMeasure returns 0.
-		if (0 == StartMeasure(g_objUSB2))
+		if (0 == StartMeasure(new MICRO_USB2_CLR()))
 		{
 			return 0;
 		}
@@ -44,7 +42,7 @@ internal partial class Module1
 		ushort deviceCount = 0;
 		Usb2Struct.SpectroInformation spectroInfo;
 		ushort[] imageData;
-		ulong[] imageHeader;
+		ulong[] imageTime;
 		int captureCount = 0;
 
 		Console.Write("Opening Device............\n");
@@ -70,33 +68,33 @@ internal partial class Module1
 		g_nDeviceId = deviceIds[0];
 
 		spectroInfo = new Usb2Struct.SpectroInformation();
-		lReturn = (int)hobjUSB.MICRO_USB2_getSpectroInformation((long)g_nDeviceId, ref spectroInfo);
+		lReturn = (int)hobjUSB.MICRO_USB2_getSpectroInformation(g_nDeviceId, ref spectroInfo);
 		if (lReturn != 0)
 		{
 			return ReportError(lReturn, "MICRO_USB2_getSpectroInformation failed.");
 		}
 
-		lReturn = (int)hobjUSB.MICRO_USB2_open((long)g_nDeviceId);
+		lReturn = (int)hobjUSB.MICRO_USB2_open(g_nDeviceId);
 		if (lReturn != 0)
 		{
 			return ReportError(lReturn, "Device can not be open.");
 		}
 
 		// Count mode is selected here, not trigger mode.
-		lReturn = (int)hobjUSB.MICRO_USB2_setCaptureMode((long)g_nDeviceId, (long)E_CAPTUREMODE.D_CAPTUREMODE_COUNT);
+		lReturn = (int)hobjUSB.MICRO_USB2_setCaptureMode(g_nDeviceId, (long)E_CAPTUREMODE.D_CAPTUREMODE_COUNT);
 		if (lReturn != 0)
 		{
 			return ReportError(lReturn, "MICRO_USB2_setCaptureMode failed.");
 		}
 
-		lReturn = (int)hobjUSB.MICRO_USB2_setExposureTime((long)g_nDeviceId, 20000d);
+		lReturn = (int)hobjUSB.MICRO_USB2_setExposureTime(g_nDeviceId, 20000d);
 		if (lReturn != 0)
 		{
 			return ReportError(lReturn, "MICRO_USB2_setExposureTime failed.");
 		}
 
 		Console.Write("Start Capture.............\n");
-		lReturn = (int)hobjUSB.MICRO_USB2_captureStart((long)g_nDeviceId);
+		lReturn = (int)hobjUSB.MICRO_USB2_captureStart(g_nDeviceId);
 		if (lReturn != 0)
 		{
 			return ReportError(lReturn, "Data capture can not be start.");
@@ -107,15 +105,15 @@ internal partial class Module1
 
 		while (captureCount < 5)
 		{
-			lReturn = (int)hobjUSB.MICRO_USB2_getCaptureStatus((long)g_nDeviceId);
+			lReturn = (int)hobjUSB.MICRO_USB2_getCaptureStatus(g_nDeviceId);
 			Trace.WriteLine("APLLOGC++:CaptureStatus lReturn = " + lReturn.ToString());
 			if (lReturn == 0)
 			{
 				// A fresh 288-value buffer is passed by ref for each capture; DisplayData prints
 				// every element, 288 hex words per line.
 				imageData = new ushort[288];
-				imageHeader = new ulong[1];
-				lReturn = (int)hobjUSB.MICRO_USB2_getImageData((long)g_nDeviceId, ref imageData, ref imageHeader);
+				imageTime = new ulong[1];
+				lReturn = (int)hobjUSB.MICRO_USB2_getImageData(g_nDeviceId, ref imageData, ref imageTime);
 				Trace.WriteLine("APLLOGC++:getImageHeaderData lReturn = " + lReturn.ToString());
 				if (lReturn != 0)
 				{
@@ -125,7 +123,7 @@ internal partial class Module1
 				DisplayData(imageData);
 
 				Console.Write("Stop Capture.........\n");
-				lReturn = (int)hobjUSB.MICRO_USB2_captureStop((long)g_nDeviceId);
+				lReturn = (int)hobjUSB.MICRO_USB2_captureStop(g_nDeviceId);
 				if (lReturn != 0)
 				{
 					return ReportError(lReturn, "MICRO_USB2_captureStop failed.");
@@ -137,7 +135,7 @@ internal partial class Module1
 				if (captureCount < 5)
 				{
 					Console.Write("Start Capture.............\n");
-					lReturn = (int)hobjUSB.MICRO_USB2_captureStart((long)g_nDeviceId);
+					lReturn = (int)hobjUSB.MICRO_USB2_captureStart(g_nDeviceId);
 					if (lReturn != 0)
 					{
 						return ReportError(lReturn, "Data capture can not be start.");
@@ -149,7 +147,7 @@ internal partial class Module1
 			Thread.Sleep(500);
 		}
 
-		lReturn = (int)hobjUSB.MICRO_USB2_close((long)g_nDeviceId);
+		lReturn = (int)hobjUSB.MICRO_USB2_close(g_nDeviceId);
 		if (lReturn != 0)
 		{
 			return ReportError(lReturn, "Device can not be closed.");

@@ -1114,25 +1114,14 @@ class CUtility
     //--------------------------------------------------------------------------------------------
     public static bool ConvRGBToStr(ref string strRGBOut, Color colorIn, string strDelimIn)
     {
-        string  strR;   //  一時変数
-        string  strG;
-        string  strB;
-
         strRGBOut = string.Empty;
 
         //  引数チェック
         if (strDelimIn == String.Empty)
             return false;
 
-        //  R,G,Bの値を文字列化
-        var rgb = colorIn;
-
-        strR = rgb.R.ToString();
-        strG = rgb.G.ToString();
-        strB = rgb.B.ToString();
-
-        //  文字列に代入する
-        strRGBOut = strR + strDelimIn + strG + strDelimIn + strB;
+        //  R,G,Bの値を文字列化して代入する
+        strRGBOut = colorIn.R.ToString() + strDelimIn + colorIn.G.ToString() + strDelimIn + colorIn.B.ToString();
 
         return true;
     }
@@ -1620,7 +1609,7 @@ class CUtility
         sysTime.wSecond         = (ushort)dt.Second;
         // Milliseconds are zeroed, so the clock is set to a whole second. wDayOfWeek stays 0
         // because SetSystemTime ignores it.
-        sysTime.wMilliseconds   = (ushort)0;
+        sysTime.wMilliseconds   = 0;
 
         // SetSystemTime returns zero on failure.
         return SetSystemTime(ref sysTime) != 0;

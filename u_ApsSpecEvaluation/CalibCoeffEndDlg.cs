@@ -29,7 +29,7 @@ namespace u_ApsSpecEvaluation
             // null where the start stopped before the coefficients were read
             if (arydblCalib != null)
             {
-                lblCoeff.Text = string.Join(Environment.NewLine, Array.ConvertAll(arydblCalib, Utility.ParseCoeffDoubleToString));
+                lblCoeff.Text = string.Join(Environment.NewLine, Array.ConvertAll(arydblCalib, Utility.FormatCoeffDoubleToString));
             }
         }
 

@@ -24,7 +24,7 @@ namespace u_ApsSpecEvaluation
         public void Initialize(ref CommUSB pCommUSB, double[] arydblCalib)
         {
             m_arydblCalib = (double[])arydblCalib.Clone();
-            lblCoeff.Text = string.Join(Environment.NewLine, Array.ConvertAll(arydblCalib, Utility.ParseCoeffDoubleToString));
+            lblCoeff.Text = string.Join(Environment.NewLine, Array.ConvertAll(arydblCalib, Utility.FormatCoeffDoubleToString));
         }
 
         /// <summary>

@@ -227,9 +227,9 @@ namespace u_ApsSpecEvaluation
             // 撮像データ
             UInt16[]        arryusCapData   = null;
             // フレーム数
-            UInt64[]        lFrameCount     = null;
+            UInt64[]        arylFrameTime     = null;
             // 撮像系での処理のためusPixelSizeの配列で加算
-            double[]        m_arychSum = new double[m_usPixelSize];
+            double[]        arydblSum = new double[m_usPixelSize];
             // 撮像回数
             UInt32          unCapCount = m_pParamData.m_unAverageCount;    // 撮像回数
             // ラインごとの撮像
@@ -267,7 +267,7 @@ namespace u_ApsSpecEvaluation
                     arryusCapData = new UInt16[m_usPixelSize];
                     // Fresh buffers each pass, because AddData keeps the array it is given and
                     // reusing it would overwrite stored samples.
-                    lFrameCount = new UInt64[1];
+                    arylFrameTime = new UInt64[1];
 
                     // 安全のためいつも０
                     byLine = 0;
@@ -306,7 +306,7 @@ namespace u_ApsSpecEvaluation
                         {
                             // The result of GetImageData replaces the status, so a read failure is
                             // caught by the error check below.
-                            lRetVal = m_pCommUSB.GetImageData(ref arryusCapData, ref lFrameCount);
+                            lRetVal = m_pCommUSB.GetImageData(ref arryusCapData, ref arylFrameTime);
                             break;
                         }
                         else {
@@ -337,7 +337,7 @@ namespace u_ApsSpecEvaluation
                         {
                             // Summed in double so repeated 16-bit captures cannot overflow; e.g.
                             // 1000 captures of 65535 give 65,535,000.
-                            m_arychSum[nCount] += arryusCapData[nCount];
+                            arydblSum[nCount] += arryusCapData[nCount];
                         }
                         // When fewer than unCapCount captures are summed, continue starts the next
                         // capture without emitting a sample.
@@ -355,8 +355,8 @@ namespace u_ApsSpecEvaluation
                     {
                         // Mean truncated to UInt16; e.g. 3 captures totalling 1001 store 333. The
                         // sum is then cleared for the next sample.
-                        arryusCapData[nCount] = (UInt16)(m_arychSum[nCount] / unCapCount);
-                        m_arychSum[nCount] = 0;    //	次回の為に、クリア
+                        arryusCapData[nCount] = (UInt16)(arydblSum[nCount] / unCapCount);
+                        arydblSum[nCount] = 0;    //	次回の為に、クリア
                     }
                     ++unCountSample;
                     // byLine is always 0; single-line sensor data is stored under that line
@@ -418,9 +418,9 @@ namespace u_ApsSpecEvaluation
             // 撮像データ
             UInt16[]        arryusCapData   = null;
             // フレーム数
-            UInt64[]        lFrameCount     =null;
+            UInt64[]        arylFrameTime     =null;
             // 撮像系での処理のためusPixelSizeの配列で加算
-            double[] m_arychSum = new double[m_usPixelSize];
+            double[] arydblSum = new double[m_usPixelSize];
             // 撮像回数
             UInt32 unCapCount = m_pParamData.m_unAverageCount;     // 撮像回数
             // ラインごとの撮像
@@ -463,7 +463,7 @@ namespace u_ApsSpecEvaluation
                     // 継続処理のため、毎回クリアしていく処理必要
                     arryusCapData   = new UInt16[m_usPixelSize];
                     // New arrays each scan, because stored samples keep their array references.
-                    lFrameCount     = new UInt64[1];
+                    arylFrameTime     = new UInt64[1];
 
                     // 安全のためいつも０
                     byLine = 0;
@@ -496,7 +496,7 @@ namespace u_ApsSpecEvaluation
                         {
                             // A failed read overrides the capture-done status so the check below
                             // reports it.
-                            lRetVal = m_pCommUSB.GetImageData(ref arryusCapData, ref lFrameCount);
+                            lRetVal = m_pCommUSB.GetImageData(ref arryusCapData, ref arylFrameTime);
                             break;
                         }
                         else{
@@ -527,7 +527,7 @@ namespace u_ApsSpecEvaluation
                         {
                             // Double sum avoids overflow of the 16-bit readings across many
                             // captures.
-                            m_arychSum[nCount] = m_arychSum[nCount] + arryusCapData[nCount];
+                            arydblSum[nCount] = arydblSum[nCount] + arryusCapData[nCount];
                         }
                         // The scan counter is not advanced while captures are still being
                         // averaged; continue repeats the same scan.
@@ -544,8 +544,8 @@ namespace u_ApsSpecEvaluation
                     for (nCount = 0; nCount < m_usPixelSize; nCount++)
                     {
                         // Truncating mean; e.g. sum 2000 over 3 captures stores 666.
-                        arryusCapData[nCount] = (UInt16)(m_arychSum[nCount] / unCapCount);
-                        m_arychSum[nCount] = 0;    //次回の為に、クリア
+                        arryusCapData[nCount] = (UInt16)(arydblSum[nCount] / unCapCount);
+                        arydblSum[nCount] = 0;    //次回の為に、クリア
                     }
                     // Sample and scan counts move together, so unCountSample is the 1-based number
                     // of the scan just stored.

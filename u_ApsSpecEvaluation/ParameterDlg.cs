@@ -9,7 +9,7 @@ namespace u_ApsSpecEvaluation
         private const long ERR_GENERAL = 1;
 
         private const long NORMAL_CAPTURE_MODE = 0;
-        private const long FAST_CAPTURE_MODE = 2;
+        private const long TRIGGER_CAPTURE_MODE = 2;
 
         private const long NEG_EDGE_TRIGGER = 1;
         private const long POS_EDGE_TRIGGER = 3;
@@ -41,15 +41,15 @@ namespace u_ApsSpecEvaluation
             m_objParamData = objParamData;
             m_objEEPROMData = objEEPROMData;
 
-            numedtScanCount.Minimum = (decimal)1;
-            numedtScanCount.Maximum = (decimal)5000;
-            numedtAverageCount.Minimum = (decimal)1;
-            numedtAverageCount.Maximum = (decimal)255;
+            numedtScanCount.Minimum = 1;
+            numedtScanCount.Maximum = 5000;
+            numedtAverageCount.Minimum = 1;
+            numedtAverageCount.Maximum = 255;
             numedtIntegTime.Minimum = (decimal)objEEPROMData.m_stExpProperty.lowertime;
             numedtIntegTime.Maximum = (decimal)objEEPROMData.m_stExpProperty.uppertime;
 
-            numedtScanCount.Value = (decimal)1;
-            numedtAverageCount.Value = (decimal)1;
+            numedtScanCount.Value = 1;
+            numedtAverageCount.Value = 1;
             numedtIntegTime.Value = numedtIntegTime.Minimum;
 
            
@@ -63,8 +63,8 @@ namespace u_ApsSpecEvaluation
             // Initialize must run first. It sets m_objParamData, and it sets the ranges these
             // Value setters check. A stored value outside a range makes the setter throw
             // ArgumentOutOfRangeException.
-            numedtScanCount.Value = (decimal)m_objParamData.m_unScanCount; ;
-            numedtAverageCount.Value = (decimal)m_objParamData.m_unAverageCount;
+            numedtScanCount.Value = m_objParamData.m_unScanCount;
+            numedtAverageCount.Value = m_objParamData.m_unAverageCount;
             numedtIntegTime.Value = (decimal)m_objParamData.m_dblExposureTime;
 
             // Setting SelectedIndex raises cmbCaptureMode_SelectedIndexChanged, which reads
@@ -73,9 +73,9 @@ namespace u_ApsSpecEvaluation
             switch (m_objParamData.m_lCaputureMode)
             {
                 case NORMAL_CAPTURE_MODE:
-                    cmbCaptureMode.SelectedIndex = (int)0;
+                    cmbCaptureMode.SelectedIndex = 0;
                     break;
-                case FAST_CAPTURE_MODE:
+                case TRIGGER_CAPTURE_MODE:
                     cmbCaptureMode.SelectedIndex = 1;
                     break;
                 default:
@@ -153,7 +153,7 @@ namespace u_ApsSpecEvaluation
                     m_objParamData.m_lCaputureMode = NORMAL_CAPTURE_MODE;
                     break;
                 case 1:
-                    m_objParamData.m_lCaputureMode = FAST_CAPTURE_MODE;
+                    m_objParamData.m_lCaputureMode = TRIGGER_CAPTURE_MODE;
                     break;
                 default:
                     m_objParamData.m_lCaputureMode = NORMAL_CAPTURE_MODE;

@@ -165,7 +165,7 @@ namespace u_ApsSpecEvaluation
 			SaveFileDialog pDlgFile = null;
 			string	strFileName = "";
 			long	lngResult = 0;
-			bool	blnWriteResult = false;
+			bool	blnWriteError = false;
 
 			// The array must hold at least six elements (A0, B1..B5); a shorter array throws
 			// IndexOutOfRangeException on the first missing index.
@@ -186,51 +186,51 @@ namespace u_ApsSpecEvaluation
 			strFileName = pDlgFile.FileName;
 
 			// 補正係数A0
-			lngResult = WritePrivateProfileString("Setting", "A0", ParseCoeffDoubleToString( arydblCoeff[0] ), strFileName);
-			// WritePrivateProfileString returns zero on failure, so blnWriteResult is set once any
+			lngResult = WritePrivateProfileString("Setting", "A0", FormatCoeffDoubleToString( arydblCoeff[0] ), strFileName);
+			// WritePrivateProfileString returns zero on failure, so blnWriteError is set once any
 			// key fails and stays set for the remaining keys.
 			if( lngResult == 0 )
 			{
-				blnWriteResult = true;
+				blnWriteError = true;
 			}
 
 			// 補正係数B1
-			lngResult = WritePrivateProfileString("Setting", "B1", ParseCoeffDoubleToString( arydblCoeff[1] ), strFileName);
+			lngResult = WritePrivateProfileString("Setting", "B1", FormatCoeffDoubleToString( arydblCoeff[1] ), strFileName);
 			if( lngResult == 0 )
 			{
-				blnWriteResult = true;
+				blnWriteError = true;
 			}
 
 			// 補正係数B2
-			lngResult = WritePrivateProfileString("Setting", "B2", ParseCoeffDoubleToString( arydblCoeff[2] ), strFileName);
+			lngResult = WritePrivateProfileString("Setting", "B2", FormatCoeffDoubleToString( arydblCoeff[2] ), strFileName);
 			if( lngResult == 0 )
 			{
-				blnWriteResult = true;
+				blnWriteError = true;
 			}
 
 			// 補正係数B3
-			lngResult = WritePrivateProfileString("Setting", "B3", ParseCoeffDoubleToString( arydblCoeff[3] ), strFileName);
+			lngResult = WritePrivateProfileString("Setting", "B3", FormatCoeffDoubleToString( arydblCoeff[3] ), strFileName);
 			if( lngResult == 0 )
 			{
-				blnWriteResult = true;
+				blnWriteError = true;
 			}
 
 			// 補正係数B4
-			lngResult = WritePrivateProfileString("Setting", "B4", ParseCoeffDoubleToString( arydblCoeff[4] ), strFileName);
+			lngResult = WritePrivateProfileString("Setting", "B4", FormatCoeffDoubleToString( arydblCoeff[4] ), strFileName);
 			if( lngResult == 0 )
 			{
-				blnWriteResult = true;
+				blnWriteError = true;
 			}
 
 			// 補正係数B5
-			lngResult = WritePrivateProfileString("Setting", "B5", ParseCoeffDoubleToString( arydblCoeff[5] ), strFileName);
+			lngResult = WritePrivateProfileString("Setting", "B5", FormatCoeffDoubleToString( arydblCoeff[5] ), strFileName);
 			if( lngResult == 0 )
 			{
-				blnWriteResult = true;
+				blnWriteError = true;
 			}
 
-			// blnWriteResult is set when any key failed, and the method then returns false.
-			if( !blnWriteResult )
+			// blnWriteError is set when any key failed, and the method then returns false.
+			if( !blnWriteError )
 			{
 				MessageBox.Show( Properties.Resources.STR_CALIB_COEFF_FILEWRITE_SUCCESS );
 			}
@@ -239,7 +239,7 @@ namespace u_ApsSpecEvaluation
 				MessageBox.Show( Properties.Resources.STR_CALIB_COEFF_FILEWRITE_ERROR );
 			}
 
-			return !blnWriteResult;
+			return !blnWriteError;
 		}
 
 		
@@ -256,7 +256,7 @@ namespace u_ApsSpecEvaluation
 			StringBuilder strBld = null;
 			string	strFileName = "";
 			long	lngResult = 0;
-			bool	blnReadResult = false;
+			bool	blnReadError = false;
 
 			if( arydblCoeff == null )
 			{
@@ -281,73 +281,73 @@ namespace u_ApsSpecEvaluation
 			lngResult = GetPrivateProfileString("Setting", "A0", "Error", strBld, 255, strFileName);
 			if( lngResult == 0 )
 			{
-				blnReadResult = true;
+				blnReadError = true;
 			}
 			// TryParse uses the current culture, so a file written under one decimal separator may
 			// not parse under another, and the read then fails.
 			if( !double.TryParse( strBld.ToString(), out arydblCoeff[0] ) )
 			{
-				blnReadResult = true;
+				blnReadError = true;
 			}
 
 			// 補正係数B1
 			lngResult = GetPrivateProfileString("Setting", "B1", "Error", strBld, 255, strFileName);
 			if( lngResult == 0 )
 			{
-				blnReadResult = true;
+				blnReadError = true;
 			}
 			if( !double.TryParse( strBld.ToString(), out arydblCoeff[1] ) )
 			{
-				blnReadResult = true;
+				blnReadError = true;
 			}
 
 			// 補正係数B2
 			lngResult = GetPrivateProfileString("Setting", "B2", "Error", strBld, 255, strFileName);
 			if( lngResult == 0 )
 			{
-				blnReadResult = true;
+				blnReadError = true;
 			}
 			if( !double.TryParse( strBld.ToString(), out arydblCoeff[2] ) )
 			{
-				blnReadResult = true;
+				blnReadError = true;
 			}
 
 			// 補正係数B3
 			lngResult = GetPrivateProfileString("Setting", "B3", "Error", strBld, 255, strFileName);
 			if( lngResult == 0 )
 			{
-				blnReadResult = true;
+				blnReadError = true;
 			}
 			if( !double.TryParse( strBld.ToString(), out arydblCoeff[3] ) )
 			{
-				blnReadResult = true;
+				blnReadError = true;
 			}
 
 			// 補正係数B4
 			lngResult = GetPrivateProfileString("Setting", "B4", "Error", strBld, 255, strFileName);
 			if( lngResult == 0 )
 			{
-				blnReadResult = true;
+				blnReadError = true;
 			}
 			if( !double.TryParse( strBld.ToString(), out arydblCoeff[4] ) )
 			{
-				blnReadResult = true;
+				blnReadError = true;
 			}
 
 			// 補正係数B5
 			lngResult = GetPrivateProfileString("Setting", "B5", "Error", strBld, 255, strFileName);
 			if( lngResult == 0 )
 			{
-				blnReadResult = true;
+				blnReadError = true;
 			}
 			if( !double.TryParse( strBld.ToString(), out arydblCoeff[5] ) )
 			{
-				blnReadResult = true;
+				blnReadError = true;
 			}
 
 			// Every key is read and parsed before the result is checked, so elements that did
 			// parse are already stored even when false is returned.
-			if( blnReadResult )
+			if( blnReadError )
 			{
 				// 読み込み失敗時の処理
 				return false;
@@ -362,7 +362,7 @@ namespace u_ApsSpecEvaluation
 		/// </summary>
 		/// <param name="dblCoeffVal">補正係数(数値)</param>
 		/// <returns>補正係数(文字)</returns>
-		public static string ParseCoeffDoubleToString( double dblCoeffVal )
+		public static string FormatCoeffDoubleToString( double dblCoeffVal )
 		{
 			string strResult = "";
 
@@ -647,7 +647,6 @@ namespace u_ApsSpecEvaluation
         /// <returns></returns>
         public static int GetTotalPhysicalMemory() 
 		{
-			int nRet = 0;
 			Object objBuf = new object();
 			System.Management.ManagementClass mc = new System.Management.ManagementClass("Win32_OperatingSystem");
 			System.Management.ManagementObjectCollection moc = mc.GetInstances();
@@ -661,9 +660,7 @@ namespace u_ApsSpecEvaluation
 			mc.Dispose();
 			// The value is in kilobytes; Convert.ToInt32 throws OverflowException above
 			// int.MaxValue (about 2 TB).
-			nRet = Convert.ToInt32(objBuf);
-
-			return nRet;
+			return Convert.ToInt32(objBuf);
 		}
 
 		/// <summary>
@@ -672,7 +669,6 @@ namespace u_ApsSpecEvaluation
         /// <returns></returns>
         public static int GetFreePhysicalMemory() 
 		{
-			int nRet = 0;
 			Object objBuf = new object();
 			System.Management.ManagementClass mc = new System.Management.ManagementClass("Win32_OperatingSystem");
 			System.Management.ManagementObjectCollection moc = mc.GetInstances(); 
@@ -682,9 +678,7 @@ namespace u_ApsSpecEvaluation
 			}
 			moc.Dispose();
 			mc.Dispose();
-			nRet = Convert.ToInt32(objBuf);
-
-			return nRet;
+			return Convert.ToInt32(objBuf);
 		}
 
 		/// <summary>
@@ -693,7 +687,6 @@ namespace u_ApsSpecEvaluation
         /// <returns></returns>
         public static int GetTotalVirtualMemory() 
 		{
-			int nRet = 0;
 			Object objBuf = new object();
 			System.Management.ManagementClass mc = new System.Management.ManagementClass("Win32_OperatingSystem");
 			System.Management.ManagementObjectCollection moc = mc.GetInstances(); 
@@ -703,9 +696,7 @@ namespace u_ApsSpecEvaluation
 			}
 			// TotalVirtualMemorySize is in kilobytes and is converted to int the same way as the
 			// physical sizes.
-			nRet = Convert.ToInt32(objBuf);
-
-			return nRet;
+			return Convert.ToInt32(objBuf);
 		}
 
 		/// <summary>
@@ -714,7 +705,6 @@ namespace u_ApsSpecEvaluation
         /// <returns></returns>
         public static int GetFreeVirtualMemory() 
 		{
-			int nRet = 0;
 			Object objBuf = new object();
 			System.Management.ManagementClass mc = new System.Management.ManagementClass("Win32_OperatingSystem");
 			System.Management.ManagementObjectCollection moc = mc.GetInstances(); 
@@ -722,9 +712,7 @@ namespace u_ApsSpecEvaluation
 			{
 				objBuf =  mb["FreeVirtualMemory"]; // 空き仮想メモリ( Kb ) 
 			}
-			nRet = Convert.ToInt32(objBuf);
-
-			return nRet;
+			return Convert.ToInt32(objBuf);
 		}
 
 		/// <summary>
@@ -872,9 +860,8 @@ namespace u_ApsSpecEvaluation
         // 0x0001 is MOUSEEVENTF_MOVE with dx = dy = 0, a relative move of zero that counts as user
         // input without moving the cursor.
         input.u.mi.dwFlags = 0x0001;
-        int size = Marshal.SizeOf(typeof(INPUT));
 			// Returns the number of events inserted, 1 on success and 0 if the input was blocked.
-			return SendInput(1, ref input, size);
+			return SendInput(1, ref input, Marshal.SizeOf(typeof(INPUT)));
 		}
 		#endregion
     }

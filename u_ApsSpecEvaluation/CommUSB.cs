@@ -26,7 +26,7 @@ namespace u_ApsSpecEvaluation
             ushort usNumber = 0;
             long lRet = m_objUSB.MICRO_USB2_initialize();
 
-            if (lRet != 0) { return lRet; }
+            if (lRet != (long)UsbErr.SUCCESS) { return lRet; }
             lRet = m_objUSB.MICRO_USB2_getModuleConnectionList(arysList, ref usNumber);
             m_nID = arysList[0];
             return lRet;

@@ -30,7 +30,7 @@ namespace MICRO_USB2_CLR_DLL
         private double[][] m_adCoefficient = new double[2][];
         private byte[] m_abyEeprom = new byte[EEPROM_SIZE];
         private bool m_bFramePending;
-        private long m_lFrameReady;
+        private long m_lFrameReadyTime;
         private ushort m_wFrameNo;
         private readonly object m_syncObject = new object();
 
@@ -189,7 +189,7 @@ namespace MICRO_USB2_CLR_DLL
                         // mode word high byte first; answered with 1, high byte first
                         m_lCaptureMode = abyParam[0] << 8 | abyParam[1];
                         m_bFramePending = true;
-                        m_lFrameReady = Stopwatch.GetTimestamp() + (long)(m_dExposureTime * Stopwatch.Frequency / 1000000);
+                        m_lFrameReadyTime = Stopwatch.GetTimestamp() + (long)(m_dExposureTime * Stopwatch.Frequency / 1000000);
                         return Reply(new char[] { (char)0, (char)1 });
                     case 51:
                     case 52:
@@ -228,7 +228,7 @@ namespace MICRO_USB2_CLR_DLL
             lock (m_syncObject)
             {
                 // rounded up: the frame is never readable before the exposure has run
-                lWait = m_bFramePending ? (m_lFrameReady - Stopwatch.GetTimestamp() + Stopwatch.Frequency / 1000 - 1) * 1000 / Stopwatch.Frequency : nTimeout + 1;
+                lWait = m_bFramePending ? (m_lFrameReadyTime - Stopwatch.GetTimestamp() + Stopwatch.Frequency / 1000 - 1) * 1000 / Stopwatch.Frequency : nTimeout + 1;
             }
             if (lWait > nTimeout)
             {

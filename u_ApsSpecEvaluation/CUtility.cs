@@ -503,7 +503,7 @@ class CUtility
         long lDirSizeTemp = 0;
         long lDirSizeSub = 0;
 
-        // The output is zeroed at every entry, so the shared lSizeSub variable carries nothing
+        // The output is zeroed at every entry, so the shared lDirSizeSub variable carries nothing
         // over between subdirectories.
         lDirSizeByteOut = 0;
 
